@@ -1,0 +1,60 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class Node : MonoBehaviour {
+
+	private BattleMode spawn;
+	static Dictionary<string, int> bd;
+	// Use this for initialization
+	void Start () {
+		spawn = GameObject.Find("BattleMode_Spawn").GetComponent<BattleMode>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	
+	void OnTriggerEnter(Collider other) 
+	{
+		switch(other.tag)
+		{
+			case "Player":
+				print ("Collision in :" + name + " - " + other.name);
+				spawn.LookNextNode();
+				break;
+
+			case "obstacles":
+				other.gameObject.GetComponent<enemiesRunAgainsYou>().lookNextNode();
+				break;
+			case "obstacle1":
+				print("obstacle");
+				other.gameObject.GetComponent<enemiesRunAgainsYou>().lookNextNode();
+				break;
+
+			case "obstacle2":
+				print("obstacle");
+				other.gameObject.GetComponent<enemiesRunAgainsYou>().lookNextNode();
+				break;
+			case "obstacle3":
+				print("obstacle");
+				other.gameObject.GetComponent<enemiesRunAgainsYou>().lookNextNode();
+				break;
+			case "obstacle4":
+				print("obstacle");
+				other.gameObject.GetComponent<enemiesRunAgainsYou>().lookNextNode();
+				break;
+			case "obstacle5":
+				print("obstacle");
+				other.gameObject.GetComponent<enemiesRunAgainsYou>().lookNextNode();
+				break;
+			default:
+				print ("!!!!!!!!!!!!somethingelse" + other.tag);
+				print ("other collision" + other.name);
+				break;
+		}
+
+		
+	}
+}

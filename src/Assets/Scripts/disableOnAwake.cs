@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class disableOnAwake : MonoBehaviour {
+
+	void Awake () {
+		gameObject.SetActive(false);
+	}
+
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class LokiRiftAudioController : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    void OnEnable()
+    {
+        MyAudioController.instance.PlaySound(Sounds.BT_Basic_Attack_Rift);
+    }
+}
