@@ -23,7 +23,7 @@ public class ShopLayerController : MonoBehaviour {
 					switch(buttonName)
 					{
 						case "ShopButton":
-							if( ( mainMenuScript.gameObject.activeSelf && mainMenuScript.GetState() == ExchangeMenuState.hide ) || !mainMenuScript.transform.parent.gameObject.activeSelf)
+							if( ( mainMenuScript.gameObject.activeSelf && mainMenuScript.GetState() == menu2_state.listening ) || !mainMenuScript.transform.parent.gameObject.activeSelf)
 							{
 								shopMenu.SetActive(true);
 								MyAudioController.instance.PlaySound(Sounds.MI_ShopButton);

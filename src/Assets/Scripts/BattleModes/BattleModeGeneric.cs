@@ -669,13 +669,13 @@ public class BattleModeGeneric : MonoBehaviour
 		guiPlayer2Element.SetElementTexture(player2.element);
 
 
-		if(player1.increasedStats != Increased.Normal){
+		if(player1.increasedStats != el.none){
 			guiPlayer1Increased.SetActive(true);
 		}else{
 			guiPlayer1Increased.SetActive(false);
 		}
 		
-		if(player2.increasedStats != Increased.Normal){
+		if(player2.increasedStats != el.none){
 			guiPlayer2Increased.SetActive(true);
 		}else{
 			guiPlayer2Increased.SetActive(false);

@@ -836,7 +836,7 @@ public class BattleMode : BattleModeGeneric {
 			{
 				if(player2.compareElementWith(cardsController.cards[i]) == 0)
 				{
-					if(cardsController.cards[i].t == Card.type.attack || cardsController.cards[i].t == Card.type.attack2)
+					if(cardsController.cards[i].t == Card.type.attack1 || cardsController.cards[i].t == Card.type.attack2)
 						return i;
 				}
 			}

@@ -295,9 +295,11 @@ public class MenuCards1 : MonoBehaviour
 		if(boosterX5Activated)
 		{
 			aux = cardInformationStorage.ImproveCard(element, card, 5);
+			gameStorage.SpendBoosterX5();
 		}else if(boosterX3Activated)
 		{
 			aux = cardInformationStorage.ImproveCard(element, card, 3);
+			gameStorage.SpendBoosterX3();
 		}else
 		{
 			aux = cardInformationStorage.ImproveCard(element, card, 1);

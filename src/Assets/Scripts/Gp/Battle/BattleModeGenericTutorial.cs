@@ -526,12 +526,12 @@ public class BattleModeGenericTutorial : MonoBehaviour {
 		//Element GUI
 		guiPlayer1Element.SetElementTexture(player1.element);
 		guiPlayer2Element.SetElementTexture(player2.element);
-		if(player1.increasedStats != IncreasedStatistics.none){
+		if(player1.increasedStats != el.none){
 			guiPlayer1Increased.SetActive(true);
 		}else{
 			guiPlayer1Increased.SetActive(false);			
 		}
-		if(player2.increasedStats != IncreasedStatistics.none){
+		if(player2.increasedStats != el.none){
 			guiPlayer2Increased.SetActive(true);
 		}else{
 			guiPlayer2Increased.SetActive(false);			

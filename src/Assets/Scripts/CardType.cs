@@ -1,0 +1,6 @@
+public enum CardType
+{
+	attack,
+	cure,
+	increase
+}

@@ -1,0 +1,7 @@
+public enum ExchangeMenuState
+{
+	hidden,
+	fadeIn,
+	shown,
+	fadeOut
+}

@@ -1,0 +1,9 @@
+public enum Menus
+{
+	SplashScreen,
+	MainMenu,
+	SelectCharacterMenu,
+	CharacterMenu,
+	CardsMenu,
+	Shop
+}

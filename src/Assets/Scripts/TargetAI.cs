@@ -1,0 +1,8 @@
+public enum TargetAI
+{
+	none,
+	loadKi,
+	useCard,
+	hit,
+	random
+}

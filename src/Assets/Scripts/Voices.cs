@@ -1,0 +1,13 @@
+public enum Voices
+{
+	Attack,
+	Cure,
+	Defend_Game,
+	Dodge,
+	Fail,
+	Lightning_Start,
+	Lightning_Win,
+	Magic,
+	PowerUp,
+	Success
+}

@@ -1,0 +1,10 @@
+public enum el
+{
+	water,
+	fire,
+	metal,
+	wood,
+	earth,
+	none,
+	neutral
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class enemiesRunAgainsYou : MonoBehaviour {
+
+	public float speed;
+	private int node = -1;
+
+	// Runs from node to node back along the lightning track, against the player, keeping its lane.
+	public void init(int n) {
+		node = n;
+	}
+
+	public void lookNextNode() {
+		if (node > 0) {
+			node--;
+		}
+	}
+
+	void Update () {
+		if (node < 0) {
+			return;
+		}
+		GameObject target = GameObject.Find("node" + node);
+		if (target == null) {
+			return;
+		}
+		Vector3 direction = target.transform.position - transform.position;
+		direction.x = 0;
+		transform.position = transform.position + direction * speed * Time.deltaTime;
+	}
+
+	void OnDisable () {
+		node = -1;
+	}
+}

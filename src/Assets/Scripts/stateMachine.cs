@@ -1,0 +1,12 @@
+public enum stateMachine
+{
+	none,
+	battleMode,
+	attack,
+	strike,
+	onCollisionLightning,
+	defend,
+	magic,
+	waitting,
+	finish
+}

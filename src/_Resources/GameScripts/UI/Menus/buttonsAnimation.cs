@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class buttonsAnimation : MonoBehaviour {
+
+	public void closing() {
+		gameObject.SetActive(false);
+	}
+}

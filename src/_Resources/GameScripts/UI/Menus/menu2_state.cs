@@ -1,0 +1,7 @@
+public enum menu2_state
+{
+	listening,
+	animating,
+	tutorialLanguage,
+	exit
+}
