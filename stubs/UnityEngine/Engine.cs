@@ -50,13 +50,13 @@ namespace UnityEngine
 		// While a scene is being built no message is sent; at the end every active object is woken in order.
 		public static void Build(Action build)
 		{
-			int first = objects.Count;
+			HashSet<GameObject> before = new HashSet<GameObject>(objects);
 			loading++;
 			try { build(); }
 			finally { loading--; }
 			if (loading > 0) return;
-			foreach (GameObject go in objects.GetRange(first, objects.Count - first))
-				if (go.transform.parent == null) Activate(go);
+			foreach (GameObject go in objects.ToArray())
+				if (!before.Contains(go) && go.transform.parent == null) Activate(go);
 		}
 
 		public static void MarkAsset(GameObject go)

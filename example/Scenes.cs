@@ -1,0 +1,56 @@
+// The scenes the scripts load, built in code as the Unity editor would have saved them, and the prefabs they
+// load from Resources. Art and sound are blank placeholders named after what they show.
+using UnityEngine;
+
+static partial class Scenes
+{
+	public static void Build(string name)
+	{
+		switch (name)
+		{
+			case "MenuBegin": MenuBegin(); break;
+			default: Engine.Log("no scene named " + name); break;
+		}
+	}
+
+	public static void RegisterPrefabs()
+	{
+		Kit.Prefab("IAP_Controller_Spawn", go => Kit.Add<IAP_Controller>(go));
+		Kit.Prefab("LoadMenuInformationStorage_Spawn", go => Kit.Add<LoadMenuInformationStorage>(go));
+		Kit.Prefab("GACustomController", go => Kit.Add<GACustomController>(go));
+		Kit.Prefab("GA_SystemTracker", go => { });
+	}
+
+	// What every scene has: the sound effects (kept from scene to scene) and the layered music.
+	static DynamicSoundtrackController Audio()
+	{
+		Kit.Add<MyAudioController>(Kit.Obj("Audio"));
+		GameObject music = Kit.Obj("Audio DynamicSoundController");
+		music.tag = "DynamicSoundController";
+		return Kit.Add<DynamicSoundtrackController>(music, d => d.layers = Kit.Array(4, i =>
+			Kit.Add<AudioSource>(music, s => s.clip = new AudioClip("Soundtrack_Layer" + (i + 1)))));
+	}
+
+	// The wallet that lives from scene to scene, with the camera that shows coins and ambrosia in the corner.
+	static gameSystemInformationStorage Storage()
+	{
+		GameObject spawn = Kit.Obj("gameSystemInformationStorage_Spawn");
+		Kit.Add<AudioSource>(spawn);
+		GameObject camera = Kit.Camera("SystemInformationCamera", spawn, false, false);
+		GUITexture coins = Kit.Button("GUI_CoinsPanel", camera, 0.72f, 0.95f, 3f, 130f, 30f);
+		GUITexture ambrosia = Kit.Button("GUI_AmbrosiaPanel", camera, 0.86f, 0.95f, 3f, 110f, 30f);
+		return Kit.Add<gameSystemInformationStorage>(spawn, s =>
+		{
+			s.uiCoins = Kit.Label("guiText_Coins", coins.gameObject, 0.68f, 0.96f, "0", 4f);
+			s.uiAmbrosia = Kit.Label("guiText_Ambrosia", ambrosia.gameObject, 0.83f, 0.96f, "0", 4f);
+		});
+	}
+
+	// The battle as the state command shows it.
+	public static string DescribeBattle(BattleModeGeneric b)
+	{
+		return "battle: " + b.state + (b.isPause ? " (paused)" : "")
+			+ "  " + b.player1.GetName() + " health " + b.player1.health + " ki " + b.player1.ki + " element " + b.player1.element
+			+ "  vs  " + b.player2.GetName() + " health " + b.player2.health + " ki " + b.player2.ki + " element " + b.player2.element;
+	}
+}

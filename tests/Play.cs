@@ -1,0 +1,30 @@
+using System.IO;
+using UnityEngine;
+
+// A game started by the host, played with the commands a player types.
+public abstract class Play
+{
+	protected Host host;
+	protected readonly StringWriter log = new StringWriter();
+
+	protected Play(string scene = "MenuBegin", string prefs = null)
+	{
+		host = new Host(prefs, scene, log);
+	}
+
+	protected void Do(params string[] commands)
+	{
+		foreach (string c in commands) host.Run(c);
+	}
+
+	protected static bool Shown(string name) { return GameObject.Find(name) != null; }
+	protected static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
+	protected static int Coins { get { return IAP_Controller.instance.GetCoins(); } }
+	protected static int Ambrosia { get { return IAP_Controller.instance.GetAmbrosia(); } }
+
+	// A player who has finished the tutorial and owns Fenrir.
+	protected void FinishedTutorial()
+	{
+		Do("wait 5.5", "tap GUI_Options_Button", "tap GUI Text -Unlock_______________", "tap GUI_Options_Button");
+	}
+}
