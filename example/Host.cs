@@ -65,8 +65,15 @@ public class Host
 	public void Tap(string name)
 	{
 		GUIElement e = Element(name);
-		if (e == null) Say("no active element named " + name);
+		if (e == null) { Say("no active element named " + name); return; }
+		if (!OnScreen(e)) Say(name + " is off the screen");
 		else Press(e.GetScreenRect().center);
+	}
+
+	static bool OnScreen(GUIElement e)
+	{
+		Vector2 p = e.GetScreenRect().center;
+		return p.x >= 0f && p.y >= 0f && p.x <= Screen.width && p.y <= Screen.height;
 	}
 
 	public void TapObject(string name)
@@ -135,7 +142,7 @@ public class Host
 	public string State()
 	{
 		List<string> lines = new List<string> { "scene: " + Engine.LoadedLevel };
-		lines.Add("screen: " + string.Join(", ", GUILayer.Elements().Select(Describe)));
+		lines.Add("screen: " + string.Join(", ", GUILayer.Elements().Where(OnScreen).Select(Describe)));
 		if (GUI.Labels.Count > 0) lines.Add("buttons: " + string.Join(", ", GUI.Labels));
 		if (IAP_Controller.instance != null)
 			lines.Add("coins: " + IAP_Controller.instance.GetCoins() + "  ambrosia: " + IAP_Controller.instance.GetAmbrosia()
@@ -173,6 +180,7 @@ public class Host
 		{
 			if (repeats > 0) inner.WriteLine("  (repeated " + repeats + " more times)");
 			repeats = 0;
+			last = null;
 			inner.Flush();
 		}
 	}

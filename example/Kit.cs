@@ -86,5 +86,14 @@ static class Kit
 		return go;
 	}
 
+	// A prefab that a scene holds in a public field: out of the scene, never woken, only copied.
+	public static GameObject Asset(string name, Action<GameObject> build)
+	{
+		GameObject go = new GameObject(name);
+		build(go);
+		Engine.MarkAsset(go);
+		return go;
+	}
+
 	public static readonly string[] Gods = { "Thor", "Odin", "Fenrir", "Loki", "Anubis", "Jnum", "Horus", "Seth", "Osiris", "Hades", "Poseidon", "Hera", "Zeus" };
 }

@@ -9,6 +9,7 @@ static partial class Scenes
 		switch (name)
 		{
 			case "MenuBegin": MenuBegin(); break;
+			case "BattleMode": BattleMode(); break;
 			default: Engine.Log("no scene named " + name); break;
 		}
 	}
@@ -19,6 +20,7 @@ static partial class Scenes
 		Kit.Prefab("LoadMenuInformationStorage_Spawn", go => Kit.Add<LoadMenuInformationStorage>(go));
 		Kit.Prefab("GACustomController", go => Kit.Add<GACustomController>(go));
 		Kit.Prefab("GA_SystemTracker", go => { });
+		CharacterPrefabs();
 	}
 
 	// What every scene has: the sound effects (kept from scene to scene) and the layered music.

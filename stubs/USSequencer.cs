@@ -1,5 +1,6 @@
 // Stand-in for the uSequencer cutscene plug-in: a sequence of a given length whose timeline sends each event's
-// message to its target once, when the play head passes the event's time. The host writes the timelines.
+// message to its target once, when the play head passes the event's time. The host writes the timelines; a target
+// made at run time (a god brought in by the battle) is named, and found when its event comes.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,6 +10,7 @@ public class USSequencer : MonoBehaviour
 	{
 		public float time;
 		public GameObject target;
+		public string targetName;
 		public string message;
 		public object argument;
 	}
@@ -24,7 +26,17 @@ public class USSequencer : MonoBehaviour
 
 	public USSequencer AddEvent(float time, GameObject target, string message, object argument = null)
 	{
-		events.Add(new TimelineEvent { time = time, target = target, message = message, argument = argument });
+		return Add(new TimelineEvent { time = time, target = target, message = message, argument = argument });
+	}
+
+	public USSequencer AddEvent(float time, string targetName, string message, object argument = null)
+	{
+		return Add(new TimelineEvent { time = time, targetName = targetName, message = message, argument = argument });
+	}
+
+	USSequencer Add(TimelineEvent e)
+	{
+		events.Add(e);
 		events.Sort((a, b) => a.time.CompareTo(b.time));
 		return this;
 	}
@@ -47,7 +59,8 @@ public class USSequencer : MonoBehaviour
 		while (playing && next < events.Count && events[next].time <= played && runningTime == played)
 		{
 			TimelineEvent e = events[next++];
-			if (e.target != null) e.target.SendMessage(e.message, e.argument);
+			GameObject target = e.target ?? (e.targetName != null ? GameObject.Find(e.targetName) : null);
+			if (target != null) target.SendMessage(e.message, e.argument);
 		}
 		if (playing && runningTime >= Duration) Stop();
 	}

@@ -5,7 +5,7 @@ public class enemiesRunAgainsYou : MonoBehaviour {
 	public float speed;
 	private int node = -1;
 
-	// Runs from node to node back along the lightning track, against the player, keeping its lane.
+	// Runs from node to node back along the lightning track, on the track, against the player, keeping its lane.
 	public void init(int n) {
 		node = n;
 	}
@@ -26,7 +26,8 @@ public class enemiesRunAgainsYou : MonoBehaviour {
 		}
 		Vector3 direction = target.transform.position - transform.position;
 		direction.x = 0;
-		transform.position = transform.position + direction * speed * Time.deltaTime;
+		Vector3 next = transform.position + direction * speed * Time.deltaTime;
+		transform.position = new Vector3(next.x, target.transform.position.y, next.z);
 	}
 
 	void OnDisable () {
