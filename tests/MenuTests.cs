@@ -126,7 +126,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void ChoosingAGodAndAnOpenLevelStoresTheFightersAndLoadsTheBattle()
+	public void ChoosingAGodAndAnOpenLevelStartsTheBattleBetweenThem()
 	{
 		FinishedTutorial();
 		Storage.UnlockCharacter(4);
@@ -150,10 +150,10 @@ public class MenuTests : Play
 		Assert.Equal("Thor", Find<GUIText>("GUI_EnemyName").text);
 		Assert.Equal("10000", Find<GUIText>("GUI_EnemyCoins").text);
 		Do("tap GUI_play");
-		levelInformation fight = Find<levelInformation>("levelInformationStorage_Spawn");
-		Assert.Equal(4, fight.character1);
-		Assert.Equal(0, fight.character2);
 		Assert.Equal("BattleMode", Engine.LoadedLevel);
+		BattleMode battle = Find<BattleMode>("BattleMode_Spawn");
+		Assert.Equal(4, battle.player1.id);
+		Assert.Equal(0, battle.player2.id);
 	}
 
 	[Fact]
