@@ -159,7 +159,7 @@ static partial class Scenes
 		GameObject track = Kit.Obj("LightningNodes", null, false);
 		for (int i = 0; i < 56; i++)
 		{
-			GameObject node = Kit.At("node" + i, track, 0f, 0f, 6f + i * 12f);
+			GameObject node = Kit.At("node" + i, track, 0f, 0f, 4f + i * 10f);
 			Kit.Add<SphereCollider>(node, c => { c.isTrigger = true; c.radius = 1.5f; });
 			node.AddComponent(nodeType);
 		}
@@ -179,7 +179,7 @@ static partial class Scenes
 			Kit.Add<AudioSource>(go);
 			go.AddComponent(obstacleType);
 		}));
-		f["speed"] = 1f;
+		f["speed"] = 3f;
 
 		// The defend minigame: fireballs from the enemy's side, to be tapped before they arrive.
 		GameObject plane = Kit.Obj("DefendPlane");
