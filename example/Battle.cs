@@ -10,8 +10,8 @@ static partial class Scenes
 {
 	static readonly string[] Elements = { "Water", "Fire", "Metal", "Wood", "Earth" };
 
-	// What MenuBegin leaves for a battle; a scene started directly gets it here (Fenrir against Thor).
-	static levelInformation Carried()
+	// What MenuBegin leaves for the scenes after it; a scene started directly gets it here.
+	static void Carried()
 	{
 		if (GameObject.Find("IAP_Controller_Spawn") == null)
 			UnityEngine.Object.Instantiate(Resources.Load("IAP_Controller_Spawn")).name = "IAP_Controller_Spawn";
@@ -20,6 +20,11 @@ static partial class Scenes
 		if (GACustomController.instance == null) UnityEngine.Object.Instantiate(Resources.Load("GACustomController"));
 		if (GameObject.Find("gameSystemInformationStorage_Spawn") == null)
 			Storage().transform.Find("SystemInformationCamera").gameObject.SetActive(true);
+	}
+
+	// The two fighters the select menu chose; a battle started directly is Fenrir against Thor.
+	static levelInformation Fighters()
+	{
 		GameObject fight = GameObject.Find("levelInformationStorage_Spawn");
 		if (fight != null) return fight.GetComponent<levelInformation>();
 		levelInformation information = Kit.Add<levelInformation>(Kit.Obj("levelInformationStorage_Spawn"));
@@ -29,7 +34,8 @@ static partial class Scenes
 
 	static void BattleMode()
 	{
-		levelInformation fight = Carried();
+		Carried();
+		levelInformation fight = Fighters();
 		Dictionary<string, USSequencer> sequences;
 		Component battle = BattleScene(typeof(BattleMode), typeof(CardsController), typeof(cardScript), typeof(SwipeDetection),
 			typeof(Node), typeof(enemiesCollisionController), out sequences);
@@ -108,6 +114,7 @@ static partial class Scenes
 		cards.transform.position = new Vector3(-0.53f, 0f, 0f);
 		Component cardsController = cards.AddComponent(cardsType);
 		Fill(cardsController, new Dictionary<string, object> { { "cardsGO", cardObjects }, { "noCardTexture", Kit.Tex("NoCard") },
+			{ "cardsTextures", Kit.Texes("Card_", 20) },
 			{ "buttonsActionParent", actions }, { "backButton", back } });
 		GameObject exchange = Kit.Obj("exchange", ui);
 		Transform exchange3 = null;
@@ -253,7 +260,7 @@ static partial class Scenes
 		sequence["seq_EnemyExchange"].AddEvent(1.5f, spawn, "FinishAction", false);
 		sequence["seq_EnemyAttack1"].AddEvent(2f, spawn, "FinishAction");
 		sequence["seq_EnemyMagic1"].AddEvent(1f, god2, "enableEnergyBall", 0).AddEvent(2f, spawn, "DeadOrAliveEventOnSequence");
-		for (int magic = 1; magic <= 3; magic++) sequence["seq_EnemyMagic" + magic].AddEvent(2.5f, spawn, "FinishAction");
+		foreach (string magic in new[] { "", "1", "2", "3" }) sequence["seq_EnemyMagic" + magic].AddEvent(2.5f, spawn, "FinishAction");
 	}
 
 	// A god: its animator and controller, its body for the physics, the effect of each element, its weapon,

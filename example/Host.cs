@@ -149,6 +149,10 @@ public class Host
 				+ "  boosters x3: " + IAP_Controller.instance.GetNumberOfBoosterX3() + "  x5: " + IAP_Controller.instance.GetNumberOfBoosterX5());
 		BattleModeGeneric battle = UnityEngine.Object.FindObjectOfType<BattleModeGeneric>();
 		if (battle != null && battle.player1 != null && battle.player2 != null) lines.Add(Scenes.DescribeBattle(battle));
+		BattleModeTutorial tutorial = UnityEngine.Object.FindObjectOfType<BattleModeTutorial>();
+		if (tutorial != null && tutorial.player1 != null && tutorial.player2 != null) lines.Add(Scenes.DescribeBattle(tutorial));
+		characterCustomizationScript bench = UnityEngine.Object.FindObjectOfType<characterCustomizationScript>();
+		if (bench != null) lines.Add(Scenes.DescribeBench(bench));
 		return string.Join("\n", lines);
 	}
 
@@ -158,11 +162,11 @@ public class Host
 		return t != null && t.text.Length > 0 ? e.name + "='" + t.text + "'" : e.name;
 	}
 
-	// Writes the log, folding a line that repeats frame after frame into one with a count.
+	// Writes the log, folding the lines that repeat frame after frame (one line, or two in turn) into a count.
 	class CollapsingWriter : TextWriter
 	{
 		readonly TextWriter inner;
-		string last;
+		string last, beforeLast;
 		int repeats;
 
 		public CollapsingWriter(TextWriter inner) { this.inner = inner; }
@@ -170,17 +174,26 @@ public class Host
 
 		public override void WriteLine(string line)
 		{
-			if (line == last) { repeats++; return; }
-			Flush();
-			inner.WriteLine(line);
+			if (line == last || line == beforeLast) repeats++;
+			else
+			{
+				Count();
+				inner.WriteLine(line);
+			}
+			beforeLast = last;
 			last = line;
+		}
+
+		void Count()
+		{
+			if (repeats > 0) inner.WriteLine("  (repeated: " + repeats + " more lines)");
+			repeats = 0;
 		}
 
 		public override void Flush()
 		{
-			if (repeats > 0) inner.WriteLine("  (repeated " + repeats + " more times)");
-			repeats = 0;
-			last = null;
+			Count();
+			last = beforeLast = null;
 			inner.Flush();
 		}
 	}

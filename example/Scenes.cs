@@ -10,6 +10,13 @@ static partial class Scenes
 		{
 			case "MenuBegin": MenuBegin(); break;
 			case "BattleMode": BattleMode(); break;
+			case "Tutorial1": TutorialBattle(true, false); break;
+			case "Tutorial1_SP": TutorialBattle(true, true); break;
+			case "Tutorial2": Tutorial2(false); break;
+			case "Tutorial2_SP": Tutorial2(true); break;
+			case "Tutorial3": TutorialBattle(false, false); break;
+			case "Tutorial3_SP": TutorialBattle(false, true); break;
+			case "CharacterBench": CharacterBench(); break;
 			default: Engine.Log("no scene named " + name); break;
 		}
 	}
@@ -49,10 +56,13 @@ static partial class Scenes
 	}
 
 	// The battle as the state command shows it.
-	public static string DescribeBattle(BattleModeGeneric b)
+	public static string DescribeBattle(BattleModeGeneric b) { return DescribeBattle(b.state, b.isPause, b.player1, b.player2); }
+	public static string DescribeBattle(BattleModeGenericTutorial b) { return DescribeBattle(b.state, b.isPause, b.player1, b.player2); }
+
+	static string DescribeBattle(stateMachine state, bool paused, Player player1, Player player2)
 	{
-		return "battle: " + b.state + (b.isPause ? " (paused)" : "")
-			+ "  " + b.player1.GetName() + " health " + b.player1.health + " ki " + b.player1.ki + " element " + b.player1.element
-			+ "  vs  " + b.player2.GetName() + " health " + b.player2.health + " ki " + b.player2.ki + " element " + b.player2.element;
+		return "battle: " + state + (paused ? " (paused)" : "")
+			+ "  " + player1.go.name.Replace("(Clone)", "") + " health " + player1.health + " ki " + player1.ki + " element " + player1.element
+			+ "  vs  " + player2.go.name.Replace("(Clone)", "") + " health " + player2.health + " ki " + player2.ki + " element " + player2.element;
 	}
 }
