@@ -1,8 +1,10 @@
+using System;
 using System.IO;
 using UnityEngine;
+using Xunit;
 
-// A game started by the host, played with the commands a player types.
-public abstract class Play
+// A game started by the host, played with the commands a player types; no script may fail on the way.
+public abstract class Play : IDisposable
 {
 	protected Host host;
 	protected readonly StringWriter log = new StringWriter();
@@ -26,5 +28,10 @@ public abstract class Play
 	protected void FinishedTutorial()
 	{
 		Do("wait 5.5", "tap GUI_Options_Button", "tap GUI Text -Unlock_______________", "tap GUI_Options_Button");
+	}
+
+	public void Dispose()
+	{
+		Assert.Empty(Engine.Errors);
 	}
 }
