@@ -1,5 +1,6 @@
 // The MenuBegin scene: splash screen, main menu with options and daily reward, the select menu with its wheel of
 // gods and three world maps, the cards menu, the shop and the character menu.
+using System.Collections.Generic;
 using UnityEngine;
 
 static partial class Scenes
@@ -218,24 +219,38 @@ static partial class Scenes
 	static void CardsMenu(GameObject root, GameObject mainMenu, GameObject charactersMenu, GameObject infoCamera, GUILayer guilayer)
 	{
 		Kit.Background("GUI_CardsBackground", root);
-		GUITexture arrow = Kit.Button("GUI_ElementArrow", root, 0.2f, 0.85f, -1f);
 		string[] elements = { "GUI_Water", "GUI_Fire", "GUI_Metal", "GUI_Wood", "GUI_Earth" };
-		Vector3[] positions = Kit.Array(5, e => Kit.Button(elements[e], root, 0.2f + e * 0.15f, 0.85f).transform.position + new Vector3(0f, 0f, -1f));
-		GUITexture[] cards = Kit.Array(4, i => Kit.Button("GUI_Card" + (i + 1), root, 0.2f + i * 0.2f, 0.55f, 0f, 120f, 160f));
-		GUITexture[] sublevels = Kit.Array(4, i =>
-		{
-			GUITexture t = Kit.Button("GUI_SubLevel" + (i + 1), root, 0.2f + i * 0.2f, 0.32f);
-			Kit.Add<IncreaseSublevelScript>(t.gameObject, s => { s.seconds = 1f; s.frecuency = 0.1f; });
-			return t;
-		});
-		GUITexture boosterArrow = Kit.Button("GUI_BoosterArrow", root, 0.8f, 0.15f, -1f, 110f, 40f, false);
-		GUITexture boosterX3 = Kit.Button("GUI_Booster_x3", root, 0.8f, 0.15f);
-		GUITexture boosterX5 = Kit.Button("GUI_Booster_x5", root, 0.92f, 0.15f, 0f, 90f, 40f);
-		GUITexture improve = Kit.Button("GUI_improve", root, 0.5f, 0.15f);
+		for (int e = 0; e < 5; e++) Kit.Button(elements[e], root, 0.2f + e * 0.15f, 0.85f);
 		GUITexture skip = Kit.Button("GUI_skip", root, 0.5f, 0.15f, 9f, 110f, 40f, false);
 		Kit.Button("GUI_ChangeToCharacterShop", root, 0.2f, 0.15f);
 		Kit.Button("GUI_Back", root, 0.06f, 0.93f);
-		Kit.Button("ShopButton", root, 0.94f, 0.85f);
+		MenuCards1 controller = (MenuCards1)CardsMenuParts(root, root, typeof(MenuCards1), typeof(AutoRotate));
+		controller.systemInformationCamera = infoCamera;
+		controller.guilayer = guilayer;
+		controller.mainMenuGameObject = mainMenu;
+		controller.characterShopGameObject = charactersMenu;
+		controller.skipButton = skip.gameObject;
+		controller.boosterTextureX3 = new[] { Kit.Tex("BoosterX3_Off"), Kit.Tex("BoosterX3_On") };
+		controller.boosterTextureX5 = new[] { Kit.Tex("BoosterX5_Off"), Kit.Tex("BoosterX5_On") };
+	}
+
+	// What the cards menu and its tutorial share: the four cards of an element with their sublevels, the boosters,
+	// Improve, and the window where the new card spins.
+	static Component CardsMenuParts(GameObject gui, GameObject root, System.Type menuType, System.Type spinType)
+	{
+		GUITexture arrow = Kit.Button("GUI_ElementArrow", gui, 0.2f, 0.85f, -1f);
+		GUITexture[] cards = Kit.Array(4, i => Kit.Button("GUI_Card" + (i + 1), gui, 0.2f + i * 0.2f, 0.55f, 0f, 120f, 160f));
+		GUITexture[] sublevels = Kit.Array(4, i =>
+		{
+			GUITexture t = Kit.Button("GUI_SubLevel" + (i + 1), gui, 0.2f + i * 0.2f, 0.32f);
+			Kit.Add<IncreaseSublevelScript>(t.gameObject, s => { s.seconds = 1f; s.frecuency = 0.1f; });
+			return t;
+		});
+		GUITexture boosterArrow = Kit.Button("GUI_BoosterArrow", gui, 0.8f, 0.15f, -1f, 110f, 40f, false);
+		GUITexture boosterX3 = Kit.Button("GUI_Booster_x3", gui, 0.8f, 0.15f);
+		GUITexture boosterX5 = Kit.Button("GUI_Booster_x5", gui, 0.92f, 0.15f, 0f, 90f, 40f);
+		GUITexture improve = Kit.Button("GUI_improve", gui, 0.5f, 0.15f);
+		Kit.Button("ShopButton", gui, 0.94f, 0.85f);
 
 		GameObject window = Kit.Obj("ImproveWindow", root, false);
 		Kit.Add<disableAfterThisTime>(window, d => d.time = 4.5f);
@@ -244,37 +259,19 @@ static partial class Scenes
 		Kit.Add<MeshRenderer>(card);
 		GameObject spawn = Kit.Obj("CardsMenu_spawn", root);
 		CardsInformationStorage information = Kit.Add<CardsInformationStorage>(spawn);
-		MenuCards1 controller = Kit.Add<MenuCards1>(spawn);
-		AutoRotate spin = Kit.Add<AutoRotate>(card, a =>
-		{
-			a.cardsMenuController = controller;
-			a.textures = Kit.Texes("Card_L1_", 20);
-			a.particles1 = Kit.Obj("SpinParticles", card);
-			a.particles2 = Kit.Obj("ResultParticles", card, false);
-		});
-		controller.systemInformationCamera = infoCamera;
-		controller.guilayer = guilayer;
-		controller.mainMenuGameObject = mainMenu;
-		controller.characterShopGameObject = charactersMenu;
-		controller.improveWindow = window;
-		controller.skipButton = skip.gameObject;
-		controller.guiImproveButton = improve.gameObject;
-		controller.newCardController = spin;
-		controller.cardInformationStorage = information;
-		controller.arrowGO = arrow.gameObject;
-		controller.elementButtonsPosition = positions;
-		controller.cards = cards;
-		controller.sublevels = sublevels;
-		controller.cardTexturesL2 = Kit.Texes("Card_L2_", 20);
-		controller.cardTexturesL3 = Kit.Texes("Card_L3_", 20);
-		controller.cardTexturesL4 = Kit.Texes("Card_L4_", 20);
-		controller.cardTexturesL5 = Kit.Texes("Card_L5_", 20);
-		controller.subLevelsTextures = Kit.Texes("SubLevel", 11);
-		controller.boosterX3 = boosterX3;
-		controller.boosterX5 = boosterX5;
-		controller.boosterArrow = boosterArrow.gameObject;
-		controller.boosterTextureX3 = new[] { Kit.Tex("BoosterX3_Off"), Kit.Tex("BoosterX3_On") };
-		controller.boosterTextureX5 = new[] { Kit.Tex("BoosterX5_Off"), Kit.Tex("BoosterX5_On") };
+		Component menu = spawn.AddComponent(menuType);
+		Component spin = card.AddComponent(spinType);
+		Fill(spin, new Dictionary<string, object> { { "cardsMenuController", menu }, { "textures", Kit.Texes("Card_L1_", 20) },
+			{ "particles1", Kit.Obj("SpinParticles", card) }, { "particles2", Kit.Obj("ResultParticles", card, false) } });
+		Fill(menu, new Dictionary<string, object> {
+			{ "newCardController", spin }, { "cardInformationStorage", information }, { "improveWindow", window },
+			{ "guiImproveButton", improve.gameObject }, { "arrowGO", arrow.gameObject },
+			{ "elementButtonsPosition", Kit.Array(5, e => new Vector3(0.2f + e * 0.15f, 0.85f, -1f)) },
+			{ "cards", cards }, { "sublevels", sublevels }, { "cardTexturesL2", Kit.Texes("Card_L2_", 20) },
+			{ "cardTexturesL3", Kit.Texes("Card_L3_", 20) }, { "cardTexturesL4", Kit.Texes("Card_L4_", 20) },
+			{ "cardTexturesL5", Kit.Texes("Card_L5_", 20) }, { "subLevelsTextures", Kit.Texes("SubLevel", 11) },
+			{ "boosterX3", boosterX3 }, { "boosterX5", boosterX5 }, { "boosterArrow", boosterArrow.gameObject } });
+		return menu;
 	}
 
 	static void ShopMenu(GameObject root, GameObject mainMenu, GameObject cardsMenu, GameObject selectMenu, GameObject charactersMenu,

@@ -43,6 +43,15 @@ public class MenuTests : Play
 		Assert.True(Storage.IsCharacterUnlocked(4));
 	}
 
+	void LaunchDaysAfterTheLastReward(string prefs, int days)
+	{
+		DateTime last = DateTime.Now.AddDays(-days);
+		PlayerPrefs.SetInt("LastDailyRewardYear", last.Year);
+		PlayerPrefs.SetInt("LastDailyRewardDay", last.DayOfYear);
+		Relaunch(prefs);
+		Do("wait 5.5", "tap GUI_DailyReward");
+	}
+
 	[Fact]
 	public void TheDailyRewardIsPaidOnceADayAndGrowsWithTheStreak()
 	{
@@ -58,18 +67,9 @@ public class MenuTests : Play
 		Do("wait 5.5");
 		Assert.False(Shown("GUI_DailyReward"));
 
-		DateTime yesterday = DateTime.Now.AddDays(-1);
-		PlayerPrefs.SetInt("LastDailyRewardYear", yesterday.Year);
-		PlayerPrefs.SetInt("LastDailyRewardDay", yesterday.DayOfYear);
-		Relaunch(prefs);
-		Do("wait 5.5", "tap GUI_DailyReward");
+		LaunchDaysAfterTheLastReward(prefs, 1);
 		Assert.Equal(20000, Coins);
-
-		DateTime missed = DateTime.Now.AddDays(-2);
-		PlayerPrefs.SetInt("LastDailyRewardYear", missed.Year);
-		PlayerPrefs.SetInt("LastDailyRewardDay", missed.DayOfYear);
-		Relaunch(prefs);
-		Do("wait 5.5", "tap GUI_DailyReward");
+		LaunchDaysAfterTheLastReward(prefs, 2);
 		Assert.Equal(25000, Coins);
 		Assert.Equal(0, PlayerPrefs.GetInt("LastDailyReward", -1));
 		File.Delete(prefs);
