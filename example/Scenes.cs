@@ -1,5 +1,6 @@
 // The scenes the scripts load, built in code as the Unity editor would have saved them, and the prefabs they
 // load from Resources. Art and sound are blank placeholders named after what they show.
+using System.Collections.Generic;
 using UnityEngine;
 
 static partial class Scenes
@@ -56,13 +57,21 @@ static partial class Scenes
 	}
 
 	// The battle as the state command shows it.
-	public static string DescribeBattle(BattleModeGeneric b) { return DescribeBattle(b.state, b.isPause, b.player1, b.player2); }
-	public static string DescribeBattle(BattleModeGenericTutorial b) { return DescribeBattle(b.state, b.isPause, b.player1, b.player2); }
+	public static string DescribeBattle(BattleModeGeneric b)
+	{
+		return DescribeBattle(b.state, b.isPause, b.player1, b.player2, b.cardsController == null ? null : b.cardsController.cards);
+	}
 
-	static string DescribeBattle(stateMachine state, bool paused, Player player1, Player player2)
+	public static string DescribeBattle(BattleModeGenericTutorial b)
+	{
+		return DescribeBattle(b.state, b.isPause, b.player1, b.player2, b.cardsController == null ? null : b.cardsController.cards);
+	}
+
+	static string DescribeBattle(stateMachine state, bool paused, Player player1, Player player2, List<Card> cards)
 	{
 		return "battle: " + state + (paused ? " (paused)" : "")
 			+ "  " + player1.go.name.Replace("(Clone)", "") + " health " + player1.health + " ki " + player1.ki + " element " + player1.element
-			+ "  vs  " + player2.go.name.Replace("(Clone)", "") + " health " + player2.health + " ki " + player2.ki + " element " + player2.element;
+			+ "  vs  " + player2.go.name.Replace("(Clone)", "") + " health " + player2.health + " ki " + player2.ki + " element " + player2.element
+			+ (cards == null ? "" : "\ncards: " + string.Join(", ", cards.ConvertAll(c => c.name + " (" + c.e + " " + c.t + ")")));
 	}
 }
