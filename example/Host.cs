@@ -135,6 +135,7 @@ public class Host
 
 	public void Button(string label)
 	{
+		if (!GUI.Labels.Contains(label)) { Say("no button labelled " + label); return; }
 		GUI.Click(label);
 		Frames(1);
 	}
