@@ -8,7 +8,6 @@ namespace UnityEngine
 {
 	public static class Application
 	{
-		public static string loadedLevelName { get { return Engine.LoadedLevel; } }
 		public static void LoadLevel(string name) { Engine.RequestLevel(name); }
 		public static void Quit() { Engine.QuitRequested = true; }
 	}

@@ -180,7 +180,6 @@ namespace UnityEngine
 			map[source.transform] = copy.transform;
 			copy.transform.localPosition = source.transform.localPosition;
 			copy.transform.localRotation = source.transform.localRotation;
-			copy.transform.localScale = source.transform.localScale;
 			if (parent != null)
 			{
 				copy.transform.parentValue = parent;
@@ -245,30 +244,17 @@ namespace UnityEngine
 			if (SceneBuilder != null) Build(() => SceneBuilder(name));
 		}
 
+		// The per-frame messages, bound once to each script as delegates.
 		static void Call(MonoBehaviour mb, string message)
 		{
-			if (!mb.callsBound) Bind(mb);
-			Action a = message == "Start" ? mb.startCall : message == "Update" ? mb.updateCall
-				: message == "FixedUpdate" ? mb.fixedUpdateCall : mb.onGUICall;
+			if (!mb.calls.TryGetValue(message, out Action a))
+			{
+				MethodInfo m = Method(mb.GetType(), message);
+				mb.calls[message] = a = m == null || m.GetParameters().Length != 0 ? null : (Action)m.CreateDelegate(typeof(Action), mb);
+			}
 			if (a == null) return;
 			try { a(); }
 			catch (Exception e) { Report(mb, message, e); }
-		}
-
-		static void Bind(MonoBehaviour mb)
-		{
-			mb.callsBound = true;
-			mb.startCall = Delegate(mb, "Start");
-			mb.updateCall = Delegate(mb, "Update");
-			mb.fixedUpdateCall = Delegate(mb, "FixedUpdate");
-			mb.onGUICall = Delegate(mb, "OnGUI");
-		}
-
-		static Action Delegate(MonoBehaviour mb, string name)
-		{
-			MethodInfo m = Method(mb.GetType(), name);
-			if (m == null || m.GetParameters().Length != 0) return null;
-			return (Action)m.CreateDelegate(typeof(Action), mb);
 		}
 
 		// The most-derived declaration of a message, private ones too.

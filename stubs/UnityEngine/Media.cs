@@ -78,7 +78,6 @@ namespace UnityEngine
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
 
 		// The parameters that are set, as "name=value" (for the host's state and the tests).
 		public string Describe()
@@ -107,7 +106,6 @@ namespace UnityEngine
 
 		public bool IsPlaying(string name) { return clip == name; }
 		public void CrossFade(string name) { clip = name; }
-		public void Play(string name) { clip = name; }
 
 		public AnimationState PlayQueued(string name, QueueMode mode)
 		{
@@ -127,11 +125,9 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1f;
 		public bool loop;
-		public bool isPlaying { get; private set; }
 
 		public void Play()
 		{
-			isPlaying = true;
 			if (clip != null) Engine.Log("[audio] " + clip.name + (loop ? " (loop)" : ""));
 		}
 
@@ -140,7 +136,7 @@ namespace UnityEngine
 			if (sound != null) Engine.Log("[audio] " + sound.name);
 		}
 
-		public void Stop() { isPlaying = false; }
+		public void Stop() { }
 	}
 
 	public static class Resources

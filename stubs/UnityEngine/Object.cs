@@ -131,32 +131,13 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-		{
-			List<T> found = new List<T>();
-			Collect(this, found, includeInactive);
-			return found.ToArray();
-		}
-
-		static void Collect<T>(GameObject go, List<T> found, bool includeInactive)
-		{
-			if (!includeInactive && !go.activeInHierarchy) return;
-			foreach (Component c in go.components)
-				if (c is T t) found.Add(t);
-			foreach (Transform child in go.transform.children.ToArray())
-				Collect(child.gameObject, found, includeInactive);
-		}
-
 		public void SendMessage(string method, object value = null) { Engine.SendMessage(this, method, value); }
 
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
-		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 
 		public static GameObject Find(string name)
 		{
@@ -183,16 +164,10 @@ namespace UnityEngine
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-		public void SendMessage(string method, object value = null) { gameObject.SendMessage(method, value); }
 
 		public AudioSource audio { get { return gameObject.audio; } }
 		public GUITexture guiTexture { get { return gameObject.guiTexture; } }
-		public GUIText guiText { get { return gameObject.guiText; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
-		public Animation animation { get { return gameObject.animation; } }
-		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
-		public Collider collider { get { return gameObject.collider; } }
-		public Camera camera { get { return gameObject.camera; } }
 
 		// Engine components copy their whole state; scripts copy their public (serialized) fields, as Unity does.
 		internal virtual Component CloneFor(GameObject owner)
@@ -226,8 +201,7 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		internal Action startCall, updateCall, fixedUpdateCall, onGUICall;
-		internal bool callsBound;
+		internal readonly Dictionary<string, Action> calls = new Dictionary<string, Action>();
 
 		public static void print(object message) { Debug.Log(message); }
 
@@ -275,7 +249,6 @@ namespace UnityEngine
 		internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition = Vector3.zero;
 		public Quaternion localRotation = Quaternion.identity;
-		public Vector3 localScale = Vector3.one;
 
 		public Transform parent
 		{
@@ -295,8 +268,6 @@ namespace UnityEngine
 		}
 
 		public Transform root { get { return parentValue == null ? this : parentValue.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public Transform Find(string childName)

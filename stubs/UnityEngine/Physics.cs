@@ -28,7 +28,6 @@ namespace UnityEngine
 
 	public class CapsuleCollider : Collider { }
 	public class SphereCollider : Collider { }
-	public class BoxCollider : Collider { }
 	public class MeshCollider : Collider { }
 
 	public class Rigidbody : Component
@@ -47,7 +46,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 point;
-		public float distance;
 		public Transform transform { get { return collider.transform; } }
 	}
 
@@ -120,7 +118,7 @@ namespace UnityEngine
 				if (t < 0f) t = along;
 				if (t < 0f || t > best) continue;
 				best = t;
-				hit = new RaycastHit { collider = c, point = origin + d * t, distance = t };
+				hit = new RaycastHit { collider = c, point = origin + d * t };
 			}
 			return hit.collider != null;
 		}
