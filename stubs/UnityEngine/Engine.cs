@@ -141,17 +141,6 @@ namespace UnityEngine
 			foreach (Transform child in go.transform.children.ToArray()) Destroyed(child.gameObject);
 		}
 
-		internal static void DestroyComponent(Component c)
-		{
-			if (c is Behaviour b && b.enableSent)
-			{
-				b.enableSent = false;
-				Send(b, "OnDisable");
-			}
-			c.destroyed = true;
-			c.gameObject.components.Remove(c);
-		}
-
 		internal static GameObject Clone(GameObject source, Vector3? position = null, Quaternion? rotation = null)
 		{
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();

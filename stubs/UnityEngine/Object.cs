@@ -32,26 +32,17 @@ namespace UnityEngine
 
 		public override string ToString() { return name; }
 
-		public static Object Instantiate(Object original)
-		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
-			GameObject copy = Engine.Clone(source);
-			return original is GameObject ? copy : copy.GetComponent(original.GetType());
-		}
+		// The scripts copy and destroy whole GameObjects only.
+		public static Object Instantiate(Object original) { return Engine.Clone((GameObject)original); }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
-			GameObject copy = Engine.Clone(source, position, rotation);
-			return original is GameObject ? copy : copy.GetComponent(original.GetType());
+			return Engine.Clone((GameObject)original, position, rotation);
 		}
 
 		public static void Destroy(Object o)
 		{
-			if (IsNull(o)) return;
-			if (o is GameObject go) Engine.DestroyObject(go);
-			else if (o is Component c) Engine.DestroyComponent(c);
-			else o.destroyed = true;
+			if (!IsNull(o)) Engine.DestroyObject((GameObject)o);
 		}
 
 		public static void DontDestroyOnLoad(Object o)
