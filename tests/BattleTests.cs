@@ -137,7 +137,7 @@ public class BattleTests : Play
 		Assert.Equal(-2.5f, battle.player1.go.transform.position.x);
 		Do("swipe right");
 		Assert.Equal(0f, battle.player1.go.transform.position.x);
-		while (battle.goPool_OUT.Count == 0) Do("wait 0.1");
+		for (int i = 0; i < 50 && battle.goPool_OUT.Count == 0; i++) Do("wait 0.1");
 		float lane = battle.goPool_OUT[0].transform.position.x;
 		Do(lane < 0 ? "swipe left" : "swipe right");
 		if (System.Math.Abs(lane) > 4f) Do(lane < 0 ? "swipe left" : "swipe right");
