@@ -57,10 +57,9 @@ static partial class Scenes
 	{
 		Audio();
 		Dictionary<string, object> f = new Dictionary<string, object>();
-		GameObject camera = Kit.At("MainCamera", null, 0f, 4f, -16f);
-		Kit.Add<Camera>(camera);
-		GUILayer guilayer = Kit.Add<GUILayer>(camera);
-		camera.tag = "MainCamera";
+		GameObject camera = Kit.Camera("MainCamera", null, true);
+		GUILayer guilayer = camera.GetComponent<GUILayer>();
+		camera.transform.position = new Vector3(0f, 4f, -16f);
 		camera.transform.LookAt(new Vector3(0f, 0f, -2f));
 
 		GameObject spawn = Kit.At("BattleMode_Spawn", null, 0f, 2f, -6f);

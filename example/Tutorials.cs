@@ -72,7 +72,7 @@ static partial class Scenes
 	static void CharacterBench()
 	{
 		Audio();
-		Kit.At("MainCamera", null, 0f, 1f, -6f).AddComponent<Camera>().tag = "MainCamera";
+		Kit.Camera("MainCamera", null, true).transform.position = new Vector3(0f, 1f, -6f);
 		GameObject god = (GameObject)Object.Instantiate(Resources.Load("Characters/Zeus"), Vector3.zero, Quaternion.Euler(new Vector3(0f, 180f, 0f)));
 		Kit.Add<characterCustomizationScript>(Kit.Obj("Bench"), b => b.character = god);
 	}
