@@ -11,6 +11,7 @@ public abstract class Play : IDisposable
 
 	protected Play(string scene = "MenuBegin", string prefs = null)
 	{
+		UnityEngine.Random.seed = 0; // the tests deal the same numbers on every run
 		host = new Host(prefs, scene, log);
 	}
 

@@ -38,7 +38,6 @@ namespace UnityEngine
 			Resources.Clear();
 			PlayerPrefs.Load(null);
 			RenderSettings.skybox = null;
-			UnityEngine.Random.seed = 0;
 		}
 
 		public static void Log(string line) { Out.WriteLine(line); }

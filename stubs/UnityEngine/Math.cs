@@ -1,4 +1,4 @@
-// Stand-in for Unity's math types: Vector2, Vector3, Quaternion, Rect, Mathf and a seedable Random.
+// Stand-in for Unity's math types: Vector2, Vector3, Quaternion, Rect, Mathf and a Random seeded from the clock.
 using System;
 using System.Globalization;
 
@@ -168,7 +168,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random rng = new System.Random(0);
+		static System.Random rng = new System.Random(System.Environment.TickCount);
 
 		public static int seed { set { rng = new System.Random(value); } }
 
