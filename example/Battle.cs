@@ -161,12 +161,12 @@ static partial class Scenes
 			b.materials = Kit.Array(5, e => new Material("Magic_" + Elements[e]));
 		});
 
-		// The lightning run: a track of nodes ahead of the player, obstacles coming from a pool.
+		// The lightning run: a track of nodes ahead of the player, each met from every lane, obstacles from a pool.
 		GameObject track = Kit.Obj("LightningNodes", null, false);
 		for (int i = 0; i < 56; i++)
 		{
 			GameObject node = Kit.At("node" + i, track, 0f, 0f, 4f + i * 10f);
-			Kit.Add<SphereCollider>(node, c => { c.isTrigger = true; c.radius = 1.5f; });
+			Kit.Add<SphereCollider>(node, c => { c.isTrigger = true; c.radius = 6f; });
 			node.AddComponent(nodeType);
 		}
 		f["lightningNodesParent"] = track;

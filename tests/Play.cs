@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -29,6 +30,16 @@ public abstract class Play : IDisposable
 	protected void FinishedTutorial()
 	{
 		Do("wait 5.5", "tap GUI_Options_Button", "tap GUI Text -Unlock_______________", "tap GUI_Options_Button");
+	}
+
+	// In the lightning run: swipes into the lane of the first obstacle that comes, then runs until the run ends.
+	protected void RunIntoTheFirstObstacle(List<GameObject> obstacles, Func<bool> running)
+	{
+		for (int i = 0; i < 50 && obstacles.Count == 0; i++) Do("wait 0.1");
+		float lane = obstacles[0].transform.position.x;
+		Do(lane < 0 ? "swipe left" : "swipe right");
+		if (Math.Abs(lane) > 4f) Do(lane < 0 ? "swipe left" : "swipe right");
+		for (int i = 0; i < 40 && running(); i++) Do("wait 0.5");
 	}
 
 	public void Dispose()

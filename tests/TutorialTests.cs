@@ -83,8 +83,8 @@ public class TutorialTests : Play
 		Assert.Equal("Tutorial3", Engine.LoadedLevel);
 	}
 
-	[Fact]
-	public void TutorialThreeFinishesTheFirstGameAndUnlocksFenrir()
+	// Tutorial 3 from its start to its lightning run.
+	BattleModeTutorial ToTheLightningRun()
 	{
 		host = new Host(null, "Tutorial3", log);
 		BattleModeTutorial battle = Find<BattleModeTutorial>("BattleMode_Spawn");
@@ -100,6 +100,13 @@ public class TutorialTests : Play
 		TapUntil("GUI_RightElement", "Tutorial3_Slide7");
 		Do("tap GUI_RightElement", "wait 3.5");
 		Assert.Equal(stateMachine.strike, battle.state);
+		return battle;
+	}
+
+	[Fact]
+	public void TutorialThreeFinishesTheFirstGameAndUnlocksFenrir()
+	{
+		BattleModeTutorial battle = ToTheLightningRun();
 		Do("wait 25");
 		Assert.True(battle.player2.health <= 0f);
 		Do("tap GUI_GoToTutorial2", "wait 0.5");
@@ -110,6 +117,14 @@ public class TutorialTests : Play
 		Assert.True(PlayerPrefsX.GetBoolArray("charactersArray")[2]);
 		Do("tap GUI_Back", "tap GUI_DailyReward", "tap GUI_Play_Button", "wait 2.5");
 		Assert.True(Shown("Menu1_spawn"));
+	}
+
+	[Fact]
+	public void InTutorialThreesLightningRunAnObstacleHitsAPlayerInItsLane()
+	{
+		BattleModeTutorial battle = ToTheLightningRun();
+		RunIntoTheFirstObstacle(battle.goPool_OUT, () => battle.state == stateMachine.strike);
+		Assert.Equal(stateMachine.onCollisionLightning, battle.state);
 	}
 
 	[Fact]

@@ -4,33 +4,54 @@ public class enemiesRunAgainsYou : MonoBehaviour {
 
 	public float speed;
 	private int node = -1;
+	private Vector3 direction;
 
-	// Runs from node to node back along the lightning track, on the track, against the player, keeping its lane.
+	// Runs back along the lightning track against the player, in its lane, at the track's height: towards the node
+	// that init names, then each node before it as it passes one. Placed without init, it takes the nearest node.
+	// Like the player, it covers each second speed times the way it had to its node when it turned to it.
 	public void init(int n) {
+		GameObject target = GameObject.Find("node" + n);
+		if (target == null) {
+			return;
+		}
 		node = n;
+		transform.position = new Vector3(transform.position.x, target.transform.position.y, transform.position.z);
+		direction = target.transform.position - transform.position;
+		direction.x = 0;
 	}
 
 	public void lookNextNode() {
+		if (node < 0) {
+			init(NearestNode());
+		}
 		if (node > 0) {
-			node--;
+			init(node - 1);
 		}
 	}
 
 	void Update () {
 		if (node < 0) {
-			return;
+			init(NearestNode());
 		}
-		GameObject target = GameObject.Find("node" + node);
-		if (target == null) {
-			return;
+		transform.position = transform.position + direction * speed * Time.deltaTime;
+	}
+
+	private int NearestNode() {
+		int nearest = -1;
+		float best = float.MaxValue;
+		GameObject target;
+		for (int i = 0; (target = GameObject.Find("node" + i)) != null; i++) {
+			float distance = Vector3.Distance(target.transform.position, transform.position);
+			if (distance < best) {
+				best = distance;
+				nearest = i;
+			}
 		}
-		Vector3 direction = target.transform.position - transform.position;
-		direction.x = 0;
-		Vector3 next = transform.position + direction * speed * Time.deltaTime;
-		transform.position = new Vector3(next.x, target.transform.position.y, next.z);
+		return nearest;
 	}
 
 	void OnDisable () {
 		node = -1;
+		direction = Vector3.zero;
 	}
 }
