@@ -161,13 +161,17 @@ static partial class Scenes
 			b.materials = Kit.Array(5, e => new Material("Magic_" + Elements[e]));
 		});
 
-		// The lightning run: a track of nodes ahead of the player, each met from every lane, obstacles from a pool.
-		GameObject track = Kit.Obj("LightningNodes", null, false);
+		// The lightning run: a track of nodes ahead of the player, hidden until the run, each met from every lane, the
+		// fourth showing the run's cylinder; obstacles from a pool.
+		GameObject runCylinder = Kit.Obj("LightningCylinder");
+		GameObject track = Kit.Obj("LightningNodes");
+		Kit.Add<disableOnAwake>(track);
 		for (int i = 0; i < 56; i++)
 		{
 			GameObject node = Kit.At("node" + i, track, 0f, 0f, 4f + i * 10f);
 			Kit.Add<SphereCollider>(node, c => { c.isTrigger = true; c.radius = 6f; });
 			node.AddComponent(nodeType);
+			if (i == 3) Kit.Add<EnableCylinderRender>(node, e => e.cylinderRender = runCylinder);
 		}
 		f["lightningNodesParent"] = track;
 		f["gameObjectPool"] = Kit.At("ObstaclesPool", null, 0f, -100f, 0f);
@@ -176,7 +180,6 @@ static partial class Scenes
 		f["lightningCamera"] = Kit.At("LightningCamera", null, 0f, 3f, -14f).transform;
 		f["camera_lightning"] = ((Transform)f["lightningCamera"]).gameObject;
 		f["centerOfRotation"] = Kit.Obj("CenterOfRotation");
-		GameObject runCylinder = Kit.Obj("LightningCylinder");
 		f["cylinder"] = Kit.Add<MeshRenderer>(runCylinder);
 		f["enemies"] = Kit.Array(5, i => Kit.Asset("Obstacle" + (i + 1), go =>
 		{
@@ -245,7 +248,7 @@ static partial class Scenes
 		sequence["seq_CamPreparationForLightning"].AddEvent(3f, spawn, "LightningInit");
 		sequence["seq_CamEndLightning"].AddEvent(2f, spawn, "LightningEnd");
 		sequence["seq_CamEndLightning_Fenrir"].AddEvent(2f, spawn, "LightningEnd");
-		sequence["seq_CamPreparationForDefend"].AddEvent(2.5f, spawn, "DefendInit");
+		sequence["seq_CamPreparationForDefend"].AddEvent(0.5f, god2, "enableFireBall", 0).AddEvent(2.5f, spawn, "DefendInit");
 		sequence["seq_CamEndDefend"].AddEvent(2f, spawn, "DefendEnding");
 		foreach (string suffix in new[] { "", "_Fenrir" })
 			for (int magic = 1; magic <= 4; magic++)
@@ -277,6 +280,7 @@ static partial class Scenes
 				GameObject meteors = Effect(god + "_Meteors", go, typeof(MeteorsAudioController));
 				GameObject magic = Effect(god + "_Magic", go, MagicSound(god));
 				Kit.Add<ComeBackOnDisable>(meteors);
+				Kit.Add<ChildBallsComing>(meteors, b => b.childBalls = Kit.Array(3, i => Kit.At(god + "_FireBall" + i, meteors, i - 1f, 2f, 0f)));
 				Kit.Add<SetPositionWhenPlayerOrEnemy>(magic, p =>
 				{
 					p.positionWhenPlayer1 = new Vector3(0f, 1f, -3f);

@@ -59,6 +59,7 @@ static partial class Scenes
 		GameObject infoCamera, GameObject guiCamera, GUILayer guilayer, GameObject minotaur, GameObject axe, DynamicSoundtrackController music)
 	{
 		Kit.Background("GUI_MenuBackground", root);
+		Kit.Add<RocksMovementForMenu>(Kit.At("Rocks", root, 0f, -50f, -6f));
 		GameObject spawn = Kit.Obj("menu_spawn", root);
 		GUITexture play = Kit.Button("GUI_Play_Button", root, 0.5f, 0.6f);
 		GUITexture cards = Kit.Button("GUI_Cards_Button", root, 0.5f, 0.5f);
@@ -225,6 +226,13 @@ static partial class Scenes
 		Kit.Button("GUI_ChangeToCharacterShop", root, 0.2f, 0.15f);
 		Kit.Button("GUI_Back", root, 0.06f, 0.93f);
 		MenuCards1 controller = (MenuCards1)CardsMenuParts(root, root, typeof(MenuCards1), typeof(AutoRotate));
+		GameObject strip = Kit.Obj("CardsStrip", root);
+		Kit.Add<CreateCards>(strip, c =>
+		{
+			c.cardPrefab = Kit.Asset("StripCard", card => Kit.Add<GUITexture>(card, t => t.pixelInset = new Rect(-50f, -70f, 100f, 140f)));
+			c.cardsTextures = Kit.Texes("Card_L1_", 20);
+		});
+		Kit.Add<SwipeDetectionInCardsMenu>(strip);
 		controller.systemInformationCamera = infoCamera;
 		controller.guilayer = guilayer;
 		controller.mainMenuGameObject = mainMenu;
@@ -239,7 +247,7 @@ static partial class Scenes
 	static Component CardsMenuParts(GameObject gui, GameObject root, System.Type menuType, System.Type spinType)
 	{
 		GUITexture arrow = Kit.Button("GUI_ElementArrow", gui, 0.2f, 0.85f, -1f);
-		GUITexture[] cards = Kit.Array(4, i => Kit.Button("GUI_Card" + (i + 1), gui, 0.2f + i * 0.2f, 0.55f, 0f, 120f, 160f));
+		GUITexture[] cards = Kit.Array(4, i => Kit.Button("GUI_ElementCard" + (i + 1), gui, 0.2f + i * 0.2f, 0.55f, 0f, 120f, 160f));
 		GUITexture[] sublevels = Kit.Array(4, i =>
 		{
 			GUITexture t = Kit.Button("GUI_SubLevel" + (i + 1), gui, 0.2f + i * 0.2f, 0.32f);

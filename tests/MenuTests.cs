@@ -174,7 +174,7 @@ public class MenuTests : Play
 	public void ImprovingACardCostsCoinsSpinsAndRaisesASublevel()
 	{
 		Do("wait 5.5", "tap GUI_DailyReward", "tap GUI_Cards_Button", "tap GUI_Fire");
-		Assert.Equal("Card_L1_4", Find<GUITexture>("GUI_Card1").texture.name);
+		Assert.Equal("Card_L1_4", Find<GUITexture>("GUI_ElementCard1").texture.name);
 		Do("tap GUI_improve");
 		Assert.True(Shown("ImproveWindow"));
 		Assert.Equal(0, Coins);
@@ -192,6 +192,23 @@ public class MenuTests : Play
 		Assert.Equal(0, IAP_Controller.instance.GetNumberOfBoosterX3());
 		Do("tap GUI_Back");
 		Assert.True(Shown("menu_spawn"));
+	}
+
+	[Fact]
+	public void TheCardsStripScrollsAQuarterOfItsLengthASwipeWithinItsEnds()
+	{
+		Do("wait 5.5", "tap GUI_DailyReward", "tap GUI_Cards_Button", "wait 0.1");
+		Assert.Equal("Card_L1_19", Find<GUITexture>("GUI_Card19").texture.name);
+		Transform first = GameObject.Find("GUI_Card0").transform;
+		Assert.Equal(0.1f, first.position.x, 3);
+		Do("swipe right");
+		Assert.Equal(0.1f, first.position.x, 3);
+		Do("swipe left");
+		Assert.Equal(-0.65f, first.position.x, 3);
+		Do("swipe left", "swipe left", "swipe left", "swipe left", "swipe left");
+		Assert.Equal(-2.9f, first.position.x, 3);
+		Do("swipe right");
+		Assert.Equal(-2.15f, first.position.x, 3);
 	}
 
 	[Fact]

@@ -107,6 +107,7 @@ public class TutorialTests : Play
 	public void TutorialThreeFinishesTheFirstGameAndUnlocksFenrir()
 	{
 		BattleModeTutorial battle = ToTheLightningRun();
+		MyAudioController.instance.DisableLoop(); // as Tutorial 1 leaves the loop sounds
 		Do("wait 25");
 		Assert.True(battle.player2.health <= 0f);
 		Do("tap GUI_GoToTutorial2", "wait 0.5");
@@ -117,6 +118,7 @@ public class TutorialTests : Play
 		Assert.True(PlayerPrefsX.GetBoolArray("charactersArray")[2]);
 		Do("tap GUI_Back", "tap GUI_DailyReward", "tap GUI_Play_Button", "wait 2.5");
 		Assert.True(Shown("Menu1_spawn"));
+		Assert.Contains("[audio] Money_Loop", log.ToString());
 	}
 
 	[Fact]

@@ -424,6 +424,7 @@ public class BattleModeTutorial : BattleModeGenericTutorial{
 											PlayerPrefs.SetInt("isFirstTimePlayed",0);
 											Object.Destroy(gameStorage.gameObject);
 											
+											MyAudioController.instance.EnableLoop();
 											Application.LoadLevel("MenuBegin");
 											
 											break;
