@@ -226,13 +226,6 @@ static partial class Scenes
 		Kit.Button("GUI_ChangeToCharacterShop", root, 0.2f, 0.15f);
 		Kit.Button("GUI_Back", root, 0.06f, 0.93f);
 		MenuCards1 controller = (MenuCards1)CardsMenuParts(root, root, typeof(MenuCards1), typeof(AutoRotate));
-		GameObject strip = Kit.Obj("CardsStrip", root);
-		Kit.Add<CreateCards>(strip, c =>
-		{
-			c.cardPrefab = Kit.Asset("StripCard", card => Kit.Add<GUITexture>(card, t => t.pixelInset = new Rect(-50f, -70f, 100f, 140f)));
-			c.cardsTextures = Kit.Texes("Card_L1_", 20);
-		});
-		Kit.Add<SwipeDetectionInCardsMenu>(strip);
 		controller.systemInformationCamera = infoCamera;
 		controller.guilayer = guilayer;
 		controller.mainMenuGameObject = mainMenu;
@@ -240,6 +233,13 @@ static partial class Scenes
 		controller.skipButton = skip.gameObject;
 		controller.boosterTextureX3 = new[] { Kit.Tex("BoosterX3_Off"), Kit.Tex("BoosterX3_On") };
 		controller.boosterTextureX5 = new[] { Kit.Tex("BoosterX5_Off"), Kit.Tex("BoosterX5_On") };
+		GameObject strip = Kit.Obj("CardsStrip", root);
+		Kit.Add<CreateCards>(strip, c =>
+		{
+			c.cardPrefab = Kit.Asset("StripCard", card => Kit.Add<GUITexture>(card, t => t.pixelInset = new Rect(-50f, -70f, 100f, 140f)));
+			c.cardsTextures = Kit.Texes("Card_L1_", 20);
+		});
+		Kit.Add<SwipeDetectionInCardsMenu>(strip);
 	}
 
 	// What the cards menu and its tutorial share: the four cards of an element with their sublevels, the boosters,
