@@ -1,6 +1,7 @@
 // The scenes the scripts load, built in code as the Unity editor would have saved them, and the prefabs they
 // load from Resources. Art and sound are blank placeholders named after what they show.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 static partial class Scenes
@@ -59,19 +60,24 @@ static partial class Scenes
 	// The battle as the state command shows it.
 	public static string DescribeBattle(BattleModeGeneric b)
 	{
-		return DescribeBattle(b.state, b.isPause, b.player1, b.player2, b.cardsController == null ? null : b.cardsController.cards);
+		return DescribeBattle(b.state, b.isPause, b.player1, b.player2, b.cardsController == null ? null : b.cardsController.cards, b.goPool_OUT);
 	}
 
 	public static string DescribeBattle(BattleModeGenericTutorial b)
 	{
-		return DescribeBattle(b.state, b.isPause, b.player1, b.player2, b.cardsController == null ? null : b.cardsController.cards);
+		return DescribeBattle(b.state, b.isPause, b.player1, b.player2, b.cardsController == null ? null : b.cardsController.cards, b.goPool_OUT);
 	}
 
-	static string DescribeBattle(stateMachine state, bool paused, Player player1, Player player2, List<Card> cards)
+	// In the lightning run, what the screen shows ahead: the player's lane and the obstacles out, nearest first.
+	static string DescribeBattle(stateMachine state, bool paused, Player player1, Player player2, List<Card> cards, List<GameObject> obstacles)
 	{
+		Vector3 p = player1.go.transform.position;
+		string run = state != stateMachine.strike ? "" : "\nrun: lane x " + p.x.ToString("0.#") + "  obstacles: "
+			+ string.Join(", ", obstacles.OrderBy(o => Mathf.Abs(o.transform.position.z - p.z)).Select(o => o.name + " x "
+			+ o.transform.position.x.ToString("0.#") + " ahead " + (o.transform.position.z - p.z).ToString("0.#")));
 		return "battle: " + state + (paused ? " (paused)" : "")
 			+ "  " + player1.go.name.Replace("(Clone)", "") + " health " + player1.health + " ki " + player1.ki + " element " + player1.element
 			+ "  vs  " + player2.go.name.Replace("(Clone)", "") + " health " + player2.health + " ki " + player2.ki + " element " + player2.element
-			+ (cards == null ? "" : "\ncards: " + string.Join(", ", cards.ConvertAll(c => c.name + " (" + c.e + " " + c.t + ")")));
+			+ (cards == null ? "" : "\ncards: " + string.Join(", ", cards.ConvertAll(c => c.name + " (" + c.e + " " + c.t + ")"))) + run;
 	}
 }

@@ -140,7 +140,7 @@ public class BattleTests : Play
 		Assert.Contains("Collision in :node", log.ToString().Substring(logged));
 		Do("swipe right", "swipe right");
 		Assert.Equal(0f, battle.player1.go.transform.position.x);
-		RunIntoTheFirstObstacle(battle.goPool_OUT, () => battle.state == stateMachine.strike);
+		RunIntoTheFirstObstacle(() => battle.state == stateMachine.strike);
 		Assert.Equal(stateMachine.onCollisionLightning, battle.state);
 		Do("wait 4");
 		Assert.Equal(stateMachine.battleMode, battle.state);

@@ -1,6 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -32,11 +32,12 @@ public abstract class Play : IDisposable
 		Do("wait 5.5", "tap GUI_Options_Button", "tap GUI Text -Unlock_______________", "tap GUI_Options_Button");
 	}
 
-	// In the lightning run: swipes into the lane of the first obstacle that comes, then runs until the run ends.
-	protected void RunIntoTheFirstObstacle(List<GameObject> obstacles, Func<bool> running)
+	// In the lightning run: reads `state` until an obstacle comes, swipes into its lane, then runs until the run ends.
+	protected void RunIntoTheFirstObstacle(Func<bool> running)
 	{
-		for (int i = 0; i < 50 && obstacles.Count == 0; i++) Do("wait 0.1");
-		float lane = obstacles[0].transform.position.x;
+		Match obstacle = Match.Empty;
+		for (int i = 0; i < 50 && !(obstacle = Regex.Match(host.State(), @"obstacles: \S+ x (\S+) ahead")).Success; i++) Do("wait 0.1");
+		float lane = float.Parse(obstacle.Groups[1].Value);
 		Do(lane < 0 ? "swipe left" : "swipe right");
 		if (Math.Abs(lane) > 4f) Do(lane < 0 ? "swipe left" : "swipe right");
 		for (int i = 0; i < 40 && running(); i++) Do("wait 0.5");

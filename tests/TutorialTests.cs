@@ -125,7 +125,7 @@ public class TutorialTests : Play
 	public void InTutorialThreesLightningRunAnObstacleHitsAPlayerInItsLane()
 	{
 		BattleModeTutorial battle = ToTheLightningRun();
-		RunIntoTheFirstObstacle(battle.goPool_OUT, () => battle.state == stateMachine.strike);
+		RunIntoTheFirstObstacle(() => battle.state == stateMachine.strike);
 		Assert.Equal(stateMachine.onCollisionLightning, battle.state);
 	}
 
