@@ -125,8 +125,13 @@ public class TutorialTests : Play
 	public void InTutorialThreesLightningRunAnObstacleHitsAPlayerInItsLane()
 	{
 		BattleModeTutorial battle = ToTheLightningRun();
+		float enemyKi = battle.player2.ki;
+		Do("swipe up");
 		RunIntoTheFirstObstacle(() => battle.state == stateMachine.strike);
 		Assert.Equal(stateMachine.onCollisionLightning, battle.state);
+		Do("wait 4");
+		Assert.Equal(stateMachine.battleMode, battle.state);
+		Assert.Equal(enemyKi, battle.player2.ki); // the failed run ends the turn once: the enemy's turn comes
 	}
 
 	[Fact]

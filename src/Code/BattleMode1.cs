@@ -801,6 +801,7 @@ public class BattleMode1 : MonoBehaviour
 		player1.element = c.e;
 		player1._godController.setElement(c.getElementNumber());
 		guiPlayer1Element.SetElementTexture(c.getElementNumber());
+		player1.ki--;
 		
 		print("Player uses MAGIC CARD:"+c.name+"\nPlayer ki: "+player1.ki + "\nPlayer increases the stats!!!!");
 		damage = 0;
@@ -1083,6 +1084,8 @@ public class BattleMode1 : MonoBehaviour
 		{
 		    case TargetAI.none:
 				print("Recalculating Strategy");
+				bestEvaluation = 2;
+				bestId.Clear();
 				int eval = player2.compareElementWith(player1);
 				switch(eval)
 				{
@@ -1189,7 +1192,7 @@ public class BattleMode1 : MonoBehaviour
 						break;
 					case 2:
 						defending_AI();
-						target_AI = TargetAI.useCard;
+						target_AI = bestId.Count > 0 ? TargetAI.useCard : TargetAI.none;
 						break;
 					case 3:
 						print("Enemy could not do anything");
@@ -1664,7 +1667,7 @@ public class BattleMode1 : MonoBehaviour
 	{
 		if(plane.material.mainTextureOffset.y <= 1)
 		{
-			plane.material.mainTextureOffset = (Vector2)plane.material.mainTextureOffset + offset;
+			plane.material.mainTextureOffset = (Vector2)plane.material.mainTextureOffset + offset_defend;
 		}
 		else
 		{

@@ -677,6 +677,7 @@ public class BattleMode2 : MonoBehaviour {
 		player1.element=c.e;
 		player1._godController.setElement(c.getElementNumber());
 		guiPlayer1Element.SetElementTexture(c.getElementNumber());
+		player1.ki-=1;
 		Debug.Log("Player uses MAGIC CARD:"+c.name+"\nPlayer ki: "+player1.ki+"\nPlayer increases the stats!!!!");
 		damage=0;
 		target_AI=TargetAI.none;

@@ -153,9 +153,9 @@ public class CardsController : MonoBehaviour
 		for (int i = 0; i < numberOfCardsAtStart_Player2; i++)
 		{
 			do{
-				num = Random.Range(0, player2_deck.deck.Count);
+				num = Random.Range(0, player2_deck.enableCards.Count);
 			}
-			while (num == player2_deck.deck.Count);
+			while (num == player2_deck.enableCards.Count);
 			
 			cards_player2.Add(player2_deck.enableCards[num]);
 		}

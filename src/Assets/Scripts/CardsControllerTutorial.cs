@@ -62,6 +62,7 @@ public class CardsControllerTutorial : MonoBehaviour {
 				if (transform.position.x < hiddenPosition.x ){
 					transform.position = hiddenPosition;
 					state = CardsMenuState.hidden;
+					DisableBackButton();
 				}
 				break;
 				

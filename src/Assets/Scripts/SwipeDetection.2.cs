@@ -63,14 +63,16 @@ public class SwipeDetectionTutorial : MonoBehaviour {
 							{
 								if((hit.transform.gameObject.tag == "ball"))
 								{
-									guiText.text = "Up Collide";
+									if(guiText)
+										guiText.text = "Up Collide";
 									Instantiate(explosion,hit.transform.position,hit.transform.rotation);
 									hit.transform.gameObject.SetActive(false);
 									bm.IncreaseDefendCounter(1);
 								}
 								else if((hit.transform.gameObject.tag == "ball2"))
 								{
-									guiText.text = "Up Collide";
+									if(guiText)
+										guiText.text = "Up Collide";
 									Instantiate(explosion,hit.transform.position,hit.transform.rotation);
 									hit.transform.gameObject.SetActive(false);
 									bm.DecreaseDefendCounter(5);
@@ -83,13 +85,15 @@ public class SwipeDetectionTutorial : MonoBehaviour {
 						if ((Mathf.Abs(touch.position.x - startPos.x) < comfortZoneVerticalSwipe) && (swipeTimeMoved < maxSwipeTime) && (swipeDistanceMoved > minSwipeDistance)
 							&& (Mathf.Sign(touch.position.y - startPos.y) > 0) && !Physics.Raycast(ray, out hit ))
 								{
-									guiText.text = "Up";
+									if(guiText)
+										guiText.text = "Up";
 								}
 						
 						if ((Mathf.Abs(touch.position.x - startPos.x) < comfortZoneVerticalSwipe) && (swipeTimeMoved < maxSwipeTime) && (swipeDistanceMoved > minSwipeDistance)
 							&& (Mathf.Sign(touch.position.y - startPos.y) < 0) && !Physics.Raycast(ray, out hit))
 								{
-									guiText.text = "Down";
+									if(guiText)
+										guiText.text = "Down";
 								}
 						#endregion //verticalSwipe
 	                   break;
@@ -157,6 +161,8 @@ public class SwipeDetectionTutorial : MonoBehaviour {
         else if (bm.state == stateMachine.defend){
         	#region minigameMouse
         	RaycastHit hitObject;
+		if(Input.GetMouseButtonDown(0))
+			rayPointsList.Clear();
 		if(Input.GetMouseButton(0))
 		{   
 		
@@ -191,14 +197,14 @@ public class SwipeDetectionTutorial : MonoBehaviour {
 								 {
 								 	if((hitObject.transform.gameObject.tag == "ball"))
 									{
-										Instantiate(explosion,_transform.position,_transform.rotation);
+										Instantiate(explosion,hitObject.transform.position,hitObject.transform.rotation);
 										hitObject.transform.gameObject.SetActive(false);
 										rayPointsList.Clear();
 										bm.IncreaseDefendCounter(1);
 									}
 									else if((hitObject.transform.gameObject.tag == "ball2"))
 									{
-										Instantiate(explosion,_transform.position,_transform.rotation);
+										Instantiate(explosion,hitObject.transform.position,hitObject.transform.rotation);
 										hitObject.transform.gameObject.SetActive(false);
 										rayPointsList.Clear();
 										bm.DecreaseDefendCounter(5);

@@ -187,6 +187,8 @@ public class SwipeDetection : MonoBehaviour
 			
 			//only works in non-multi touch functions
 			
+			if (Input.GetMouseButtonDown(0))
+				rayPointsList.Clear();
 			if (Input.GetMouseButton(0))
 			{
 				Ray raypoint = defendMinigameCam.ScreenPointToRay(Input.mousePosition);
@@ -229,7 +231,7 @@ public class SwipeDetection : MonoBehaviour
 										if (hit.transform.gameObject.tag == "ball")
 										{
 											MyAudioController.instance.PlaySound(Sounds.BTD_FireBall_Destroyed);
-											Instantiate(explosion, explosionTransform.position, explosionTransform.rotation);
+											Instantiate(explosion, hit.transform.position, hit.transform.rotation);
 											hit.transform.gameObject.SetActive(false);
 											rayPointsList.Clear();
 											bm.IncreaseDefendCounter(1);
@@ -237,7 +239,7 @@ public class SwipeDetection : MonoBehaviour
 										else if (hit.transform.gameObject.tag == "ball2")
 										{
 											MyAudioController.instance.PlaySound(Sounds.MI_Not_Allowed_Action);
-											Instantiate(explosion, explosionTransform.position, explosionTransform.rotation);
+											Instantiate(explosion, hit.transform.position, hit.transform.rotation);
 											hit.transform.gameObject.SetActive(false);
 											rayPointsList.Clear();
 											bm.DecreaseDefendCounter(5);

@@ -56,9 +56,10 @@ public class cardScript : MonoBehaviour {
 	
 	// call it in button OnTouch event For card
 	public void startGrowing(){
-		state = animState.growing;
 		// Card will touch BG in the end of animation
-		transform.position += new Vector3(0,0,5);
+		if(state == animState.small)
+			transform.position += new Vector3(0,0,5);
+		state = animState.growing;
 	}
 	
 	// call it in button OnTouch event For crossButton

@@ -1130,7 +1130,7 @@ public class BattleModeGeneric : MonoBehaviour
 	
 	private void DefendUpdate(){
 		if (plane.material.mainTextureOffset.y <= 1) {
-			plane.material.mainTextureOffset = plane.material.mainTextureOffset + offset;
+			plane.material.mainTextureOffset = plane.material.mainTextureOffset + offset_defend;
 		} else {
 			plane.material.mainTextureOffset = Vector2.zero;
 		}

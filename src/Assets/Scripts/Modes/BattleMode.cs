@@ -893,7 +893,7 @@ public class BattleMode : BattleModeGeneric {
 			}
 		}
 
-		if(player1.health < 2.51f && EvaluationOfCardsAI_Level3(false) >= 0)
+		if(player1.health < 2.51f && player2.ki >= 2 && EvaluationOfCardsAI_Level3(false) >= 0)
 		{
 			int cardID = EvaluationOfCardsAI_Level3(false);
 			Card_damage_AI(cardsController.cards_player2[cardID].id);
@@ -960,7 +960,7 @@ public class BattleMode : BattleModeGeneric {
 			}
 		}
 			
-		if(player1.health < 2.51f && EvaluationOfCardsAI_Level3(false) >= 0)
+		if(player1.health < 2.51f && player2.ki >= 2 && EvaluationOfCardsAI_Level3(false) >= 0)
 		{
 			int cardID = EvaluationOfCardsAI_Level3(false);
 			Card_damage_AI(cardsController.cards_player2[cardID].id);
@@ -1115,13 +1115,13 @@ public class BattleMode : BattleModeGeneric {
 
 	private bool Exchange_AI(int type)
 	{
-        MyAudioController.instance.PlaySound(Sounds.BTI_Exchange);
 
 		if(type == 0)
 		{
 			if(cardsController.cards_player2.Count >= 1 && player2.health >= 1.5f && player2CanUseExchange)
 			{
 				StartAction();
+				MyAudioController.instance.PlaySound(Sounds.BTI_Exchange);
 				player2.health-=1;
 				cardsController.cards_player2.RemoveAt(0);
 				player2.ki+=1;
@@ -1137,6 +1137,7 @@ public class BattleMode : BattleModeGeneric {
 			if(cardsController.cards_player2.Count >= 3 && player2CanUseExchange)
 			{
 				StartAction();
+				MyAudioController.instance.PlaySound(Sounds.BTI_Exchange);
 				cardsController.cards_player2.RemoveAt(2);
 				cardsController.cards_player2.RemoveAt(1);
 				cardsController.cards_player2.RemoveAt(0);
@@ -1153,6 +1154,7 @@ public class BattleMode : BattleModeGeneric {
 			if(player2.ki >= 3 && player2CanUseExchange)
 			{
 				StartAction();
+				MyAudioController.instance.PlaySound(Sounds.BTI_Exchange);
 				player2.ki-=3;
 				cardsController.NewCard(false);
 				player2CanUseExchange = false;

@@ -412,7 +412,7 @@ public class BattleModeTutorial : BattleModeGenericTutorial{
 								
 							case 8:
 							
-								if(guilayer.HitTest(Input.mousePosition) != null){
+								if(Input.GetMouseButtonDown(0) && guilayer.HitTest(Input.mousePosition) != null){
 									string touch = (guilayer.HitTest(Input.mousePosition)).name;
 									switch (touch)
 									{
@@ -474,7 +474,7 @@ public class BattleModeTutorial : BattleModeGenericTutorial{
 			shockWave1GameObject.transform.position = tutorial3Shockwave1[tutorialStepIndex];
 			shockWave2GameObject.transform.position = tutorial3Shockwave2[tutorialStepIndex];
 			
-			if(tutorialStepIndex == slidesTutorial1.Length-1){
+			if(tutorialStepIndex == slidesTutorial3.Length-1){
 				guiLoadNextLevel.SetActive(true);
 				PlayerPrefs.SetInt("isFirstTimePlayed",0);
 			}
@@ -1026,11 +1026,11 @@ public override void Battle(){
 				player2.ki -= 3f;
 				cardsController.NewCard(false);
 				player2CanUseExchange = false;
+				player2.go.GetComponent<Animator>().SetBool("exchange3",true);
+				seq_EnemyExchange.Stop();
+				seq_EnemyExchange.Play();
+				return true;
 			}
-			player2.go.GetComponent<Animator>().SetBool("exchange3",true);
-			seq_EnemyExchange.Stop();
-			seq_EnemyExchange.Play();
-			return true;
 		}
 		return false;
 	}
@@ -1173,7 +1173,6 @@ protected override void TouchControllerWhenBigCardIsShown(){
 		if(round == 0){
 			round = 1;
 		}
-		FinishTurn();
 	}
 	
 	public override void LightningEnd(){

@@ -853,7 +853,7 @@ public class BattleModeGenericTutorial : MonoBehaviour {
 	
 	protected void DefendUpdate(){
 		if(plane.material.mainTextureOffset.y <= 1){
-			plane.material.mainTextureOffset += offset;
+			plane.material.mainTextureOffset += offset_defend;
 		}else{
 			plane.material.mainTextureOffset = Vector2.zero;
 		}
