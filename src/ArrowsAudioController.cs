@@ -38,7 +38,7 @@ public class ArrowsAudioController : MonoBehaviour {
         {
             audio.volume = soundController.volumeModifier;
         }
-        catch (UnityException)
+        catch (System.Exception)
         {
 
         }

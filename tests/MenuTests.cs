@@ -30,6 +30,10 @@ public class MenuTests : Play
 		Assert.True(Shown("menu_spawn"));
 		Assert.False(Shown("GUI_Splash"));
 
+		LoadMenuBeginAfterBattle(Menus.MainMenu);
+		Do("wait 0.1");
+		Assert.True(Shown("menu_spawn"));
+
 		FinishedTutorial();
 		LoadMenuBeginAfterBattle(Menus.SelectCharacterMenu);
 		Do("wait 0.1");
@@ -130,12 +134,19 @@ public class MenuTests : Play
 	{
 		FinishedTutorial();
 		Storage.UnlockCharacter(4);
-		Do("tap GUI_Play_Button", "wait 2.5");
+		Do("tap GUI_Play_Button", "wait 5");
 		GUIText god = Find<GUIText>("GUI_CharacterName");
 		Assert.Equal("Fenrir", god.text);
 		Do("key RightArrow");
 		Assert.Equal("Anubis", god.text);
 		Do("key LeftArrow");
+		Assert.Equal("Fenrir", god.text);
+		Do("key DownArrow", "wait 1", "tapobj wheel_slot1", "wait 0.5");
+		Assert.Equal("Anubis", god.text);
+		int logged = log.ToString().Length;
+		Do("key UpArrow");
+		Assert.Contains("[audio] M_Character_Select_Up", log.ToString().Substring(logged));
+		Do("wait 1", "tapobj wheel_slot0");
 		Assert.Equal("Fenrir", god.text);
 		Do("swipe up", "wait 1", "tapobj wheel_slot1");
 		Assert.Equal("Anubis", god.text);
@@ -144,9 +155,12 @@ public class MenuTests : Play
 
 		Do("tap GUI_level2");
 		Assert.False(Shown("LevelMenu"));
-		Do("tap GUI_Nile", "tap GUI_level1");
+		Do("tap GUI_Nile", "wait 1");
+		float x = GameObject.Find("LevelsMap_Nile").transform.position.x;
+		Assert.True(x > -0.53f && x < 0f, "the map slides in");
+		Do("wait 2", "tap GUI_level1");
 		Assert.False(Shown("LevelMenu"));
-		Do("tap GUI_Asgard", "tap GUI_level1");
+		Do("tap GUI_Asgard", "wait 3", "tap GUI_level1");
 		Assert.Equal("Thor", Find<GUIText>("GUI_EnemyName").text);
 		Assert.Equal("10000", Find<GUIText>("GUI_EnemyCoins").text);
 		Do("tap GUI_play");

@@ -45,7 +45,7 @@ public class SelectCharacterMenuController : MonoBehaviour
 			DynamicSoundtrackController dsc = go.GetComponent<DynamicSoundtrackController>();
 			dsc.SetIntensity(musicIntensityLevel);
 		}
-		catch(UnityException e){}
+		catch(System.Exception e){}
 		
 		if(firstTimeDone)
 		{
@@ -101,13 +101,13 @@ public class SelectCharacterMenuController : MonoBehaviour
 		}
 		if(Input.GetKeyDown(KeyCode.UpArrow))
 		{
-			wheelRotating = true;
+			RotateWheelToNext();
 			isRotatingToPrevious = false;
 			wheelCharacters.transform.Rotate(0, wheelSpeed * Time.deltaTime, 0);
 		}
 		else if(Input.GetKeyDown(KeyCode.DownArrow))
 		{
-			wheelRotating = true;
+			RotateWheelToPrevious();
 			isRotatingToPrevious = true;
 			wheelCharacters.transform.Rotate(0, wheelSpeed * -1.0f * Time.deltaTime, 0);
 		}
@@ -218,7 +218,7 @@ public class SelectCharacterMenuController : MonoBehaviour
 		if(Input.GetKeyDown(KeyCode.G))
 		{
 			print("Current Index " + currentIndex);
-			gameStorage.NextLevel(currentIndex);
+			gameStorage.NextLevel(characters_available[currentIndex]);
 		}
 		if(Input.GetKeyDown(KeyCode.DownArrow) && !wheelRotating)
 		{

@@ -68,7 +68,7 @@ public class LevelsMapMenu : MonoBehaviour {
             case ExchangeMenuState.fadeIn:
                 // Moves right
                 transform.position += Vector3.right * fadeSpeed * Time.deltaTime;
-                if (transform.position.x < shownPosition.x){
+                if (transform.position.x > shownPosition.x){
                     transform.position = shownPosition;
                     state = ExchangeMenuState.shown;
                 }
@@ -77,7 +77,7 @@ public class LevelsMapMenu : MonoBehaviour {
             case ExchangeMenuState.fadeOut:
                 // Moves left
                 transform.position += Vector3.left * fadeSpeed * Time.deltaTime;
-                if (transform.position.x > hiddenPosition.x){
+                if (transform.position.x < hiddenPosition.x){
                     transform.position = hiddenPosition; 
                     state = ExchangeMenuState.hidden;
                 }

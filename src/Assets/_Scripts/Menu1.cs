@@ -36,7 +36,7 @@ public class Menu1 : MonoBehaviour {
         rivalsIndex = new int[characters_available.Length];
         for (int i = 0; i < rivalsIndex.Length; i++)
         {
-            rivalsIndex[i] = Random.Range(0, characters_available.Length - 1);
+            rivalsIndex[i] = Random.Range(0, characters_available.Length);
         }
 
         leftCharacters[characters_available[currentIndex]].SetActive(true);

@@ -76,6 +76,7 @@ public class Menu1a1 : MonoBehaviour {
         
         leftCharacters[characters_available[currentIndex]].SetActive(true);
         rightCharacters[rivalsIndex[currentIndex]].SetActive(true);
+        checkBackgroundWorlds();
         
         informationStorage.setCharacters(characters_available[currentIndex], rivalsIndex[currentIndex]);
         
@@ -275,6 +276,7 @@ public class Menu1a1 : MonoBehaviour {
             
             leftCharacters[characters_available[currentIndex]].SetActive(true);
             rightCharacters[rivalsIndex[currentIndex]].SetActive(true);
+            checkBackgroundWorlds();
             
             informationStorage.setCharacters(characters_available[currentIndex], rivalsIndex[currentIndex]);
         }

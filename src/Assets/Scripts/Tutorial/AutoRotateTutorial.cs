@@ -31,7 +31,7 @@ public class AutoRotateTutorial : MonoBehaviour
 		cardsMenuController.ShowNextTutorialPopUp();
 	}
 	// Use this for initialization
-	void Start () 
+	void Awake () 
 	{
 		totalCoundDown = countDownTotal;
 		initialRotation = transform.rotation;
@@ -73,7 +73,7 @@ public class AutoRotateTutorial : MonoBehaviour
 			if(countDown <= 0.0f)
 			{
 				countDown = cardChangeFrecuency;
-				renderer.material.SetTexture("_MainTex", textures[Random.Range(0, textures.Length-1)]);
+				renderer.material.SetTexture("_MainTex", textures[Random.Range(0, textures.Length)]);
 			}
 		}
 	}

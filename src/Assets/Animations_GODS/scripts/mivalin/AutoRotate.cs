@@ -26,7 +26,7 @@ public class AutoRotate : MonoBehaviour
 
 	public GameObject particles2;
 	// Use this for initialization
-	void Start () 
+	void Awake () 
 	{
 		totalCoundDown = countDownTotal;
 		initialRotation = transform.rotation;
@@ -68,7 +68,7 @@ public class AutoRotate : MonoBehaviour
 			if(countDown <= 0.0f)
 			{
 				countDown = cardChangeFrecuency;
-				renderer.material.SetTexture("_MainTex", textures[Random.Range(0, textures.Length-1)]);
+				renderer.material.SetTexture("_MainTex", textures[Random.Range(0, textures.Length)]);
 			}
 		}
 	}

@@ -43,7 +43,7 @@ public class DailyRewardSystem : MonoBehaviour
             StorePlayerPrefs();
         }
         // Si hemos pasado de año
-        else if ((lastYear == (date.Year - 1)) && (lastDay == 365 || lastDay == 366) && date.DayOfYear == 1)
+        else if ((lastYear == (date.Year - 1)) && lastDay == (DateTime.IsLeapYear(lastYear) ? 366 : 365) && date.DayOfYear == 1)
         {
             guiTexture.gameObject.SetActive(true);
             lastReward++;

@@ -83,7 +83,7 @@ public class Menu3 : MonoBehaviour {
         float sizeTemplate = Screen.width*8f/128f;
         guiButton4.fontSize = (int)sizeTemplate;
         guiButton5.fontSize = (int)sizeTemplate;
-        guiButton5.fontSize = (int)sizeTemplate; 
+        guiButton6.fontSize = (int)sizeTemplate; 
 
         informationStorage = GameObject.Find("levelInformationStorage_Spawn").GetComponent<levelInformation>();
         informationStorage.setLevels(levelCounter, levelCounter);

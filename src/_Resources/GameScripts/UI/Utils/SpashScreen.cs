@@ -91,16 +91,19 @@ public class SpashScreen : MonoBehaviour {
 				break;
 
 			case Menus.CardsMenu:
+                cardsMenu.SetActive(true);
                 gameObject.SetActive(false);
                 systemInformationCamera.SetActive(true);
 				break;
 
 			case Menus.Shop:
+                shopMenu.SetActive(true);
                 gameObject.SetActive(false);
                 systemInformationCamera.SetActive(true);
 				break;
 
 			case Menus.MainMenu:
+                mainMenu.SetActive(true);
                 gameObject.SetActive(false);
                 systemInformationCamera.SetActive(true);
 				break;
