@@ -428,9 +428,9 @@ public class MenuCardsTutorial : MonoBehaviour {
 
     }
 
-    void changeTexturesSubLevel(int cardNum, int i)
+    void changeTexturesSubLevel(int cardNum, int subLevel)
     {
-                sublevels[cardNum].texture = subLevelsTextures[i];
+                sublevels[cardNum].texture = subLevelsTextures[subLevel];
     }
 
 public void SetElementSelected(int element, int card, int level)

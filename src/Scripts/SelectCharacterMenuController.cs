@@ -413,11 +413,11 @@ public class SelectCharacterMenuController : MonoBehaviour
 			levelsMapMenu[2].Show();
 		}
 	}
-	private void LoadMaps( int i )
+	private void LoadMaps( int level )
 	{
 		for(int j = 0; j < levelsMapMenu.Length; j++)
 		{
-			levelsMapMenu[j].LoadCurrentMap( i, characters_available[ currentIndex ] );
+			levelsMapMenu[j].LoadCurrentMap( level, characters_available[ currentIndex ] );
 		}
 	}
 }

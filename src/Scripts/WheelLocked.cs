@@ -13,10 +13,10 @@ public class WheelLocked : MonoBehaviour {
 	void Update () {
 	
 	}
-	public void SetEnable(int i)
+	public void SetEnable(int unlockedCount)
 	{
 		int counter;
-		for(counter = 0; counter < i; counter ++)
+		for(counter = 0; counter < unlockedCount; counter ++)
 		{
 			locks[counter].SetActive(false);
 		}

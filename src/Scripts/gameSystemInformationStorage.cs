@@ -175,31 +175,31 @@ public class gameSystemInformationStorage : MonoBehaviour
 	
 	public int[] GetCharacterAvailableIndex(bool inOrder)
 	{
-		System.Collections.Generic.List<int> a = new System.Collections.Generic.List<int>();
+		System.Collections.Generic.List<int> indices = new System.Collections.Generic.List<int>();
 		for(int i = 0; i < characters_available.Length; i++)
 		{
 			if(characters_available[i])
 			{
-				a.Add(i);
+				indices.Add(i);
 			}
 		}
-		return a.ToArray();
+		return indices.ToArray();
 	}
 	
 	public int[] GetCharacterAvailableIndex()
 	{
 		int[] orderAssasin = new int[13]{       2      ,     4      ,       9       ,    5      ,       7       ,       0       ,       10      ,       3       ,          11    ,       8       ,     1       ,          12      ,         6      };
 		int counter = 0;
-		System.Collections.Generic.List<int> a = new System.Collections.Generic.List<int>();
+		System.Collections.Generic.List<int> indices = new System.Collections.Generic.List<int>();
 		for(int i = 0; i < characters_available.Length; i++)
 		{
 			if(characters_available[i])
 			{
-				a.Add(orderAssasin[counter]);
+				indices.Add(orderAssasin[counter]);
 				counter++;
 			}
 		}
-		return a.ToArray();
+		return indices.ToArray();
 	}
 	public void AddCoins(int num, bool storeIAP = true, bool storeInPlayerPrefs = false, bool withSound = true)
 	{	

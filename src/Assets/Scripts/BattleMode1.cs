@@ -1858,9 +1858,9 @@ public class BattleMode1 : MonoBehaviour
 	}
 	
 	//CHange the music intensity
-	void setMusicIntensity(int num)
+	void setMusicIntensity(int intensity)
 	{
-		dsc.SetIntensity(num);
+		dsc.SetIntensity(intensity);
 	}
 	
 	//WIP

@@ -136,28 +136,28 @@ public class CardsController : MonoBehaviour
 	// INIT CARDS
 	private void InitCards()
 	{
-		int num;
+		int randomIndex;
 		
 		// Player1
 		for (int i = 0; i < numberOfCardsAtStart_Player1; i++)
 		{
 			do{
-				num = Random.Range(0, player1_deck.enableCards.Count);
+				randomIndex = Random.Range(0, player1_deck.enableCards.Count);
 			}
-			while (num == player1_deck.enableCards.Count);
+			while (randomIndex == player1_deck.enableCards.Count);
 			
-			cards.Add(player1_deck.enableCards[num]);
+			cards.Add(player1_deck.enableCards[randomIndex]);
 			
 		}
 		
 		for (int i = 0; i < numberOfCardsAtStart_Player2; i++)
 		{
 			do{
-				num = Random.Range(0, player2_deck.enableCards.Count);
+				randomIndex = Random.Range(0, player2_deck.enableCards.Count);
 			}
-			while (num == player2_deck.enableCards.Count);
+			while (randomIndex == player2_deck.enableCards.Count);
 			
-			cards_player2.Add(player2_deck.enableCards[num]);
+			cards_player2.Add(player2_deck.enableCards[randomIndex]);
 		}
 		
 		
@@ -181,17 +181,17 @@ public class CardsController : MonoBehaviour
 	// Add new Card
 	private void AddNewCards(bool isPlayer1)
 	{
-		int num;
+		int randomIndex;
 		// Player1
 		if(isPlayer1){
 			
 			if(cards.Count < cardsGO.Length){
 				do{
-					num = Random.Range(0, player1_deck.enableCards.Count);
+					randomIndex = Random.Range(0, player1_deck.enableCards.Count);
 				}
-				while (num == player1_deck.enableCards.Count);
+				while (randomIndex == player1_deck.enableCards.Count);
 				
-				cards.Add(player1_deck.enableCards[num]);
+				cards.Add(player1_deck.enableCards[randomIndex]);
 			}
 			SetTexturesOfCards();
 		}
@@ -199,11 +199,11 @@ public class CardsController : MonoBehaviour
 		
 			if(cards_player2.Count < cardsGO.Length){
 			do{
-				num = Random.Range(0, player2_deck.enableCards.Count);
+				randomIndex = Random.Range(0, player2_deck.enableCards.Count);
 			}
-			while (num == player2_deck.enableCards.Count);
+			while (randomIndex == player2_deck.enableCards.Count);
 			
-			cards_player2.Add(player2_deck.enableCards[num]);
+			cards_player2.Add(player2_deck.enableCards[randomIndex]);
 			}
 		}
 	}

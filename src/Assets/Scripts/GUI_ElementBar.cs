@@ -14,8 +14,8 @@ public class GUI_ElementBar : MonoBehaviour {
 	
 	}
 	
-	public void SetElementTexture(int num){
-		this.guiTexture.texture = textures[num];
+	public void SetElementTexture(int elementNumber){
+		this.guiTexture.texture = textures[elementNumber];
 	}
 	
 	public void SetElementTexture(el element){

@@ -187,13 +187,13 @@ public class SwipeDetectionTutorial : MonoBehaviour {
 				}
 				else{ 
 				rayPointsList.Add(new Vector3(hitObject.point.x,2,hitObject.point.z));
-				float minimumDistance = 100;
+				float maxDistance = 100;
 				if(rayPointsList.Count > 1){
 					for ( int i = 0; i < rayPointsList.Count - 1; i++ )
 					{
-					 		if(Vector3.Distance(rayPointsList[i],rayPointsList[i+1]) < minimumDistance)
+					 		if(Vector3.Distance(rayPointsList[i],rayPointsList[i+1]) < maxDistance)
 					 		{
-					 			if (Physics.Raycast(rayPointsList[i], (rayPointsList[i+1]- rayPointsList[i]),  out hitObject, minimumDistance)) 
+					 			if (Physics.Raycast(rayPointsList[i], (rayPointsList[i+1]- rayPointsList[i]),  out hitObject, maxDistance)) 
 								 {
 								 	if((hitObject.transform.gameObject.tag == "ball"))
 									{

@@ -745,8 +745,8 @@ public class BattleModeGeneric : MonoBehaviour
 		}
 	}
 
-	private void SetMusicIntensity(int num){
-		dsc.SetIntensity(num);
+	private void SetMusicIntensity(int intensity){
+		dsc.SetIntensity(intensity);
 	}
 	public void SetMusicIntensity(){
 		dsc.SetIntensity(currentIntensityMusic);

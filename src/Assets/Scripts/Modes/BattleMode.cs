@@ -567,7 +567,7 @@ public class BattleMode : BattleModeGeneric {
 
 				int elementNumber = player2.compareElementWith(player1);
 				int cardID;
-				bool actionID;
+				bool actionTaken;
 				switch(elementNumber)
 				{
 				case 2:
@@ -593,11 +593,11 @@ public class BattleMode : BattleModeGeneric {
 							if(player2CanUseExchange)
 							{
 								
-								actionID = Exchange_AI(1);
-								if(!actionID)
+								actionTaken = Exchange_AI(1);
+								if(!actionTaken)
 								{
-									actionID = Exchange_AI(2);
-									if(!actionID)
+									actionTaken = Exchange_AI(2);
+									if(!actionTaken)
 									{
 										print("TE METO Y PIYO CARTA. TE LIBRA QUE NO PUEDO NI HACER UN CAMBIO ;)");
 										Attack_damage_AI();
@@ -616,8 +616,8 @@ public class BattleMode : BattleModeGeneric {
 						
 						if(player2.ki < 2 && player2CanUseExchange)
 						{
-							actionID = Exchange_AI(0);
-							if(actionID)
+							actionTaken = Exchange_AI(0);
+							if(actionTaken)
 							{
 								print("HAGO UN CHANGE POR KI ;)");
 								return;
@@ -630,8 +630,8 @@ public class BattleMode : BattleModeGeneric {
 						}
 						else if(player2.ki > 3 && player2CanUseExchange)
 						{
-							actionID = Exchange_AI(2);
-							if(!actionID)
+							actionTaken = Exchange_AI(2);
+							if(!actionTaken)
 							{
 								print("TE METO Y PIYO CARTA. TE LIBRA QUE NO PUEDO NI HACER UN CAMBIO ;)");
 								Attack_damage_AI();
@@ -680,7 +680,7 @@ public class BattleMode : BattleModeGeneric {
 					
 					int elementNumber = player2.compareElementWith(player1);
 					int cardID;
-					bool actionID;
+					bool actionTaken;
 					switch(elementNumber)
 					{
 					case 2:
@@ -706,11 +706,11 @@ public class BattleMode : BattleModeGeneric {
 								if(player2CanUseExchange)
 								{
 									
-									actionID = Exchange_AI(1);
-									if(!actionID)
+									actionTaken = Exchange_AI(1);
+									if(!actionTaken)
 									{
-										actionID = Exchange_AI(2);
-										if(!actionID)
+										actionTaken = Exchange_AI(2);
+										if(!actionTaken)
 										{
 											print("TE METO Y PIYO CARTA. TE LIBRA QUE NO PUEDO NI HACER UN CAMBIO ;)");
 											Attack_damage_AI();
@@ -729,8 +729,8 @@ public class BattleMode : BattleModeGeneric {
 							
 							if(player2.ki < 2 && player2CanUseExchange)
 							{
-								actionID = Exchange_AI(0);
-								if(actionID)
+								actionTaken = Exchange_AI(0);
+								if(actionTaken)
 								{
 									print("HAGO UN CHANGE POR KI ;)");
 									return;
@@ -743,8 +743,8 @@ public class BattleMode : BattleModeGeneric {
 							}
 							else if(player2.ki > 3 && player2CanUseExchange)
 							{
-								actionID = Exchange_AI(2);
-								if(!actionID)
+								actionTaken = Exchange_AI(2);
+								if(!actionTaken)
 								{
 									print("TE METO Y PIYO CARTA. TE LIBRA QUE NO PUEDO NI HACER UN CAMBIO ;)");
 									Attack_damage_AI();

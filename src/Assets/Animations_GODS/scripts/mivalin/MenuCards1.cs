@@ -275,9 +275,9 @@ public class MenuCards1 : MonoBehaviour
 		}
 	}	
 
-	private void changeTexturesSubLevel(int cardNum, int i)
+	private void changeTexturesSubLevel(int cardNum, int subLevel)
 	{
-		sublevels[cardNum].texture = subLevelsTextures[i];
+		sublevels[cardNum].texture = subLevelsTextures[subLevel];
 
 	}
 

@@ -559,8 +559,8 @@ public class BattleModeGenericTutorial : MonoBehaviour {
 		Destroy(gameStorage.gameObject);
 	}
 	
-	protected void SetMusicIntensity(int num){
-		dsc.SetIntensity(num);
+	protected void SetMusicIntensity(int intensity){
+		dsc.SetIntensity(intensity);
 	}
 
 	public void DeadOrAliveEventOnSequence(){

@@ -67,9 +67,9 @@ public class SpashScreen : MonoBehaviour {
             return;
         }
         
-		LoadMenuInformationStorage script = LoadMenuInformationStorageSpawn.GetComponent<LoadMenuInformationStorage>();
+		LoadMenuInformationStorage loadMenuStorage = LoadMenuInformationStorageSpawn.GetComponent<LoadMenuInformationStorage>();
 
-		switch(script.GetNextMenu())
+		switch(loadMenuStorage.GetNextMenu())
 		{        
     		case Menus.SelectCharacterMenu:
 				countDownEnable = false;
@@ -84,7 +84,7 @@ public class SpashScreen : MonoBehaviour {
             	countDownEnable = false;
                 charactersMenu.SetActive(true);
 
-                GameObject.Find("CharacterMenuSpawn").GetComponent<characterShopScript>().UnlockCharacter(script.GetCharacterToUnlock());
+                GameObject.Find("CharacterMenuSpawn").GetComponent<characterShopScript>().UnlockCharacter(loadMenuStorage.GetCharacterToUnlock());
 
                 systemInformationCamera.SetActive(true);
 				gameObject.SetActive(false);
