@@ -1367,7 +1367,7 @@ public class BattleMode1 : MonoBehaviour
 			
 			if(cylinder.material.mainTextureOffset.y <= 1)
 			{
-				cylinder.material.mainTextureOffset = (Vector2)cylinder.material.mainTextureOffset + offset;
+				cylinder.material.mainTextureOffset = cylinder.material.mainTextureOffset + offset;
 			}
 			else
 			{
@@ -1436,9 +1436,7 @@ public class BattleMode1 : MonoBehaviour
 	
 	void lightningDamage()
 	{
-		int n = UnityEngine.Random.Range(1,5);
-		
-		damage = n * 2; // En vez del 2 va el factor del lightning. 
+		damage = UnityEngine.Random.Range(1,5) * 2; // En vez del 2 va el factor del lightning. 
 	}
 	
 	//WIP CONTROLLER
@@ -1667,7 +1665,7 @@ public class BattleMode1 : MonoBehaviour
 	{
 		if(plane.material.mainTextureOffset.y <= 1)
 		{
-			plane.material.mainTextureOffset = (Vector2)plane.material.mainTextureOffset + offset_defend;
+			plane.material.mainTextureOffset = plane.material.mainTextureOffset + offset_defend;
 		}
 		else
 		{

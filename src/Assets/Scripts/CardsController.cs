@@ -169,7 +169,7 @@ public class CardsController : MonoBehaviour
 		for(int i = 0; i < cardsGO.Length; i++)
 		{
 			if(i < cards.Count){
-				cardsGO[i].guiTexture.texture = (Texture)Resources.Load<Texture2D>("Cards/" + cardNames[cards[i].id] + (cards[i].l + 1));
+				cardsGO[i].guiTexture.texture = Resources.Load<Texture2D>("Cards/" + cardNames[cards[i].id] + (cards[i].l + 1));
 				
 			}else{
 				cardsGO[i].guiTexture.texture = noCardTexture;

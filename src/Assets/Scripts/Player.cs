@@ -251,8 +251,7 @@ public class Player {
 	
 	public void SetRandomElement()
 	{
-		int e = Random.Range (0, 5);
-		switch (e) {
+		switch (Random.Range (0, 5)) {
 		case 0:
 			element = el.water;
 			_godController.setElement(0);

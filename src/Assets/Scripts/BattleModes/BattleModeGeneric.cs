@@ -933,16 +933,16 @@ public class BattleModeGeneric : MonoBehaviour
 					goPool_OUT[goPool_OUT.Count-1].GetComponent<enemiesRunAgainsYou>().speed = UnityEngine.Random.Range(0.4f, 0.7f + levelEconomics.GetLevelAI()/10f);
 					break;
 				case 1:
-					goPool_OUT[goPool_OUT.Count-1].GetComponent<enemiesRunAgainsYou>().speed = UnityEngine.Random.Range(0.02f + levelEconomics.GetLevelAI() * (float)0.1f, 0.04f + levelEconomics.GetLevelAI() * (float)0.11);
+					goPool_OUT[goPool_OUT.Count-1].GetComponent<enemiesRunAgainsYou>().speed = UnityEngine.Random.Range(0.02f + levelEconomics.GetLevelAI() * 0.1f, 0.04f + levelEconomics.GetLevelAI() * 0.11f);
 					break;
 				case 2:
-					goPool_OUT[goPool_OUT.Count-1].GetComponent<enemiesRunAgainsYou>().speed = UnityEngine.Random.Range(0.015f + levelEconomics.GetLevelAI() * (float)0.1f, 0.03f  + levelEconomics.GetLevelAI() * (float)0.11);
+					goPool_OUT[goPool_OUT.Count-1].GetComponent<enemiesRunAgainsYou>().speed = UnityEngine.Random.Range(0.015f + levelEconomics.GetLevelAI() * 0.1f, 0.03f  + levelEconomics.GetLevelAI() * 0.11f);
 					break;
 				case 3:
-					goPool_OUT[goPool_OUT.Count-1].GetComponent<enemiesRunAgainsYou>().speed = UnityEngine.Random.Range(0.01f + levelEconomics.GetLevelAI() * (float)0.1f, 0.02f + levelEconomics.GetLevelAI() * (float)0.1);
+					goPool_OUT[goPool_OUT.Count-1].GetComponent<enemiesRunAgainsYou>().speed = UnityEngine.Random.Range(0.01f + levelEconomics.GetLevelAI() * 0.1f, 0.02f + levelEconomics.GetLevelAI() * 0.1f);
 					break;
 				default:
-					goPool_OUT[goPool_OUT.Count-1].GetComponent<enemiesRunAgainsYou>().speed = UnityEngine.Random.Range(0.005f + levelEconomics.GetLevelAI() * (float)0.08f, 0.01f + levelEconomics.GetLevelAI() * (float)0.1);
+					goPool_OUT[goPool_OUT.Count-1].GetComponent<enemiesRunAgainsYou>().speed = UnityEngine.Random.Range(0.005f + levelEconomics.GetLevelAI() * 0.08f, 0.01f + levelEconomics.GetLevelAI() * 0.1f);
 					break;
 				}
 

@@ -977,8 +977,6 @@ public class BattleMode : BattleModeGeneric {
 		player2.go.GetComponent<Animator>().SetBool("enemy_attack",true);
 		damage = RateOfDamage(false);
 		
-		float oldValue = damage;
-
 		float colissionRate;
 
 		if(levelEconomics != null)

@@ -732,8 +732,7 @@ public class BattleModeGenericTutorial : MonoBehaviour {
 	}
 	
 	protected void LightningDamage(){
-		int i = Random.Range(1,5);
-		damage = i*2;
+		damage = Random.Range(1,5)*2;
 	}
 	
 	//Lightning character movement with the arrow keys

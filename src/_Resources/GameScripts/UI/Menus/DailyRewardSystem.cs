@@ -36,7 +36,7 @@ public class DailyRewardSystem : MonoBehaviour
             if (lastReward > textures.Length-1)
                 lastReward = 0;
             
-            guiTexture.texture = textures[lastReward] as Texture2D;
+            guiTexture.texture = textures[lastReward];
 
 			MyAudioController.instance.PlaySound(Sounds.MI_DailyChallenge, 0.2f);
 			
@@ -51,7 +51,7 @@ public class DailyRewardSystem : MonoBehaviour
             if (lastReward > textures.Length-1)
                 lastReward = 0;
 
-            guiTexture.texture = textures[lastReward] as Texture2D;
+            guiTexture.texture = textures[lastReward];
 			
 			MyAudioController.instance.PlaySound(Sounds.MI_DailyChallenge, 0.2f);
 			
@@ -67,7 +67,7 @@ public class DailyRewardSystem : MonoBehaviour
         {
             guiTexture.gameObject.SetActive(true);
             lastReward = 0;
-            guiTexture.texture = textures[lastReward] as Texture2D;
+            guiTexture.texture = textures[lastReward];
             MyAudioController.instance.PlaySound(Sounds.MI_DailyChallenge, 0.2f);
             StorePlayerPrefs();
         }
